@@ -1,0 +1,88 @@
+// The start: it does the host's part of Unity. It builds the scenes and prefabs from its tables,
+// reads commands from standard input, one a line, feeds the keys and clicks, and runs the frames.
+//   wait N                      run N frames
+//   press KEY [N]               hold the KeyCode KEY for N frames (default 1), then release it
+//   click TARGET [N] [BUTTON]   hold mouse BUTTON (0 left, 1 right, 2 middle) for N frames on TARGET:
+//                               X,Y in world units, or a tag or object name (the centre of its collider)
+//   show NAME                   print the object: active, position, sprite, colour, text
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public static class Player
+{
+	public static int Main(string[] args)
+	{
+		Console.OutputEncoding = Encoding.UTF8;
+		Host.Print = Console.WriteLine;
+		return Run(args.Length > 0 ? args[0] : "rogo", Console.In);
+	}
+
+	/// <summary>Loads the scene, then carries out each command of the input; 1 where a scene is missing.</summary>
+	public static int Run(string scene, TextReader input)
+	{
+		Host.Reset();
+		Tables.Install();
+		try
+		{
+			Host.Load(scene);
+			string line;
+			while ((line = input.ReadLine()) != null) Command(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries));
+		}
+		catch (InvalidOperationException e)
+		{
+			Host.Print(e.Message);
+			return 1;
+		}
+		return 0;
+	}
+
+	static void Command(string[] w)
+	{
+		if (w.Length == 0) return;
+		int n = w.Length > 2 ? int.Parse(w[2]) : 1;
+		switch (w[0])
+		{
+			case "wait":
+				Frames(int.Parse(w[1]));
+				break;
+			case "press":
+				var key = Enum.Parse<KeyCode>(w[1], true);
+				Host.Hold(key);
+				Frames(n);
+				Host.Release(key);
+				break;
+			case "click":
+				var at = Target(w[1]);
+				if (at == null) { Host.Print("nothing to click at " + w[1]); break; }
+				int button = w.Length > 3 ? int.Parse(w[3]) : 0;
+				Host.Point(at.Value);
+				Host.Mouse(button, true);
+				Frames(n);
+				Host.Mouse(button, false);
+				break;
+			case "show":
+				Host.Print(Host.Show(w[1]));
+				break;
+			default:
+				Host.Print("unknown command " + w[0]);
+				break;
+		}
+	}
+
+	static Vector2? Target(string t)
+	{
+		var xy = t.Split(',');
+		if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+			&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y))
+			return new Vector2(x, y);
+		return Host.Where(t);
+	}
+
+	static void Frames(int n)
+	{
+		for (int i = 0; i < n; i++) Host.Step();
+	}
+}

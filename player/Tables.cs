@@ -1,0 +1,80 @@
+// The start's tables: what Unity keeps in the scene and prefab files, in the plainest form that lets
+// each script do its job. A scene holds the objects that carry its own scripts and the objects that a
+// player clicks; whatever else a script looks up by name the engine stand-in makes empty.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Tables
+{
+	static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
+	{
+		["rogo"] = Rogo,
+		["title"] = Title,
+	};
+
+	public static void Install()
+	{
+		Host.Build = name =>
+		{
+			if (!scenes.TryGetValue(name, out var build)) return false;
+			build();
+			return true;
+		};
+		Prefabs();
+	}
+
+	static void Prefabs()
+	{
+		Host.Prefab("BGChip", g => Add(g, typeof(SpriteRenderer), typeof(BGChip)));
+	}
+
+	static GameObject Add(GameObject g, params Type[] components)
+	{
+		foreach (var t in components) g.AddComponent(t);
+		return g;
+	}
+
+	/// <summary>An object at (x, y) with these components.</summary>
+	static GameObject Obj(string name, float x, float y, params Type[] components)
+	{
+		var g = new GameObject(name);
+		g.transform.position = new Vector3(x, y, 0);
+		return Add(g, components);
+	}
+
+	/// <summary>An object that a player clicks: a w×h box collider at (x, y), with its tag.</summary>
+	static GameObject Click(string name, string tag, float x, float y, float w, float h, params Type[] components)
+	{
+		var g = Obj(name, x, y, components);
+		g.tag = tag;
+		g.AddComponent<BoxCollider2D>().size = new Vector2(w, h);
+		return g;
+	}
+
+	/// <summary>What every scene holds: the camera, the fade and the sound.</summary>
+	static void Common()
+	{
+		Obj("Main Camera", 0, 0, typeof(Camera), typeof(CameraSizeSet)).tag = "MainCamera";
+		Obj("Fade", 0, 0, typeof(Image), typeof(FadeChange));
+		Obj("SoundManager", 0, 0, typeof(SoundManager));
+	}
+
+	static void Rogo()
+	{
+		Common();
+		Obj("rogo", 0, 0, typeof(SpriteRenderer), typeof(RogoTimer));
+	}
+
+	static void Title()
+	{
+		Common();
+		Obj("BGParent", 0, 0, typeof(BGParent));
+		Obj("Title_Back", 0, 0, typeof(SpriteRenderer), typeof(Title_ButtonCtrl));
+		string[] charas = { "Sora", "Rin", "Sakae", "Miya" };
+		for (int i = 0; i < 4; i++)
+			Click(charas[i], "Button_" + i, -1.2f + 0.8f * i, -0.6f, 0.3f, 0.3f, typeof(SpriteRenderer));
+		Click("PrivacyLink", "Untagged", 1.6f, -1.05f, 0.6f, 0.2f, typeof(Title_PrivacyLink));
+	}
+}
