@@ -287,7 +287,7 @@ public class Game_EnemyBorn : MonoBehaviour {
 	}
 
 	// ====================================================
-	public GameObject EnemyBorn(int id, int num, float x, float y, GameObject parent, float[] settei) {
+	public GameObject EnemyBorn(int id, int num, float x, float y, GameObject parent, params float[] settei) {
 		// ----------------------------------------------------
 		// 敵キャラ生成
 		GameObject enemy = Instantiate(Resources.Load("Prefabs/Enemy") as GameObject) as GameObject;
