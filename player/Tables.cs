@@ -3,32 +3,47 @@
 // player clicks; whatever else a script looks up by name the engine stand-in makes empty.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Tables
 {
-	static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
+	/// <summary>Marks a scene builder: a static method of Tables that makes the named scenes' objects.</summary>
+	[AttributeUsage(AttributeTargets.Method)]
+	class SceneAttribute : Attribute
 	{
-		["rogo"] = Rogo,
-		["title"] = Title,
-	};
+		public readonly string[] names;
+		public SceneAttribute(params string[] names) { this.names = names; }
+	}
+
+	/// <summary>Marks a prefab builder: a static method of Tables that fills the prefab of that name.</summary>
+	[AttributeUsage(AttributeTargets.Method)]
+	class PrefabAttribute : Attribute
+	{
+		public readonly string name;
+		public PrefabAttribute(string name) { this.name = name; }
+	}
 
 	public static void Install()
 	{
+		var scenes = new Dictionary<string, MethodInfo>();
+		foreach (var m in typeof(Tables).GetMethods(BindingFlags.Static | BindingFlags.NonPublic))
+		{
+			foreach (var n in m.GetCustomAttribute<SceneAttribute>()?.names ?? new string[0]) scenes[n] = m;
+			var prefab = m.GetCustomAttribute<PrefabAttribute>();
+			if (prefab != null) Host.Prefab(prefab.name, g => m.Invoke(null, new object[] { g }));
+		}
 		Host.Build = name =>
 		{
 			if (!scenes.TryGetValue(name, out var build)) return false;
-			build();
+			build.Invoke(null, build.GetParameters().Length == 0 ? null : new object[] { name });
 			return true;
 		};
-		Prefabs();
 	}
 
-	static void Prefabs()
-	{
-		Host.Prefab("BGChip", g => Add(g, typeof(SpriteRenderer), typeof(BGChip)));
-	}
+	[Prefab("BGChip")]
+	static void BGChipPrefab(GameObject g) { Add(g, typeof(SpriteRenderer), typeof(BGChip)); }
 
 	static GameObject Add(GameObject g, params Type[] components)
 	{
@@ -61,12 +76,14 @@ public static partial class Tables
 		Obj("SoundManager", 0, 0, typeof(SoundManager));
 	}
 
+	[Scene("rogo")]
 	static void Rogo()
 	{
 		Common();
 		Obj("rogo", 0, 0, typeof(SpriteRenderer), typeof(RogoTimer));
 	}
 
+	[Scene("title")]
 	static void Title()
 	{
 		Common();
