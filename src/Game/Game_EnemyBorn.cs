@@ -153,7 +153,7 @@ public class Game_EnemyBorn : MonoBehaviour {
 						}
 						break;
 					case 62:
-						k = new Sprite[2 * 2 * 2];
+						k = new Sprite[2 * 4 * 2];
 						for(stheme = 0; stheme < 2; stheme++) {
 							for(j = 0; j < 2; j++) { k[stheme * 8 +  0 + j] = Array.Find(bc0, delegate(Sprite sprite) { return sprite.name.Equals("pa00_" + ((stheme * 21) +  19 + j).ToString()); }); }
 							for(j = 0; j < 2; j++) { k[stheme * 8 +  2 + j] = Array.Find(bc0, delegate(Sprite sprite) { return sprite.name.Equals("pa01_" + ((stheme * 17) +  15 + j).ToString()); }); }
