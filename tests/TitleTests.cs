@@ -29,8 +29,8 @@ public class TitleTests : IDisposable
 		Play.InOrder(lines, "SE se_2 volume 0.75");
 		Assert.DoesNotContain(lines, l => l.Contains("titlesel"));
 		Assert.Contains("colour (0.00, 0.00, 0.00, 1.00)", Host.Show("Fade"));
-		lines = Play.Run("title", "wait 5\npress Return\nwait 46\n", 1);
-		Play.InOrder(lines, "SE se_2 volume 0.75", "no scene 'titlesel' in the start's table");
+		lines = Play.Run("title", "wait 5\npress Return\nwait 46\n");
+		Play.InOrder(lines, "SE se_2 volume 0.75", "scene titlesel");
 	}
 
 	[Fact]
