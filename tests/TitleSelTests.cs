@@ -38,8 +38,8 @@ public class TitleSelTests : IDisposable
 	[Fact]
 	public void EmptyFileStartsANewGameWithZoneZerosStory()
 	{
-		var lines = Play.Run("title", ToSel + Clicks("Button_0", "Button_4") + "wait 45\n", 1);
-		Play.InOrder(lines, "SE se_2 volume 0.75", "BGM stopped", "no scene 'demo_0' in the start's table");
+		var lines = Play.Run("title", ToSel + Clicks("Button_0", "Button_4") + "wait 45\n");
+		Play.InOrder(lines, "SE se_2 volume 0.75", "BGM stopped", "scene demo_0");
 		Assert.Equal(2, Game_WarpJudge.filen);
 		Assert.Equal(0, Map_ButtonCtrl.zone);
 		Assert.Equal(Shop0_ButtonCtrl.b_wpc[0], Map_ButtonCtrl.course);
