@@ -78,6 +78,9 @@ public static partial class Tables
 	{
 		Add(g, typeof(SpriteRenderer), typeof(TitleSel_EnemyCtrl));
 		g.AddComponent<BoxCollider2D>().size = new Vector2(0.24f, 0.24f);
+		// Enemies on layer 8: ckLM[0] looks for the buttons (Default layer), ckLM[1] for the enemies.
+		g.layer = 8;
+		g.GetComponent<TitleSel_EnemyCtrl>().ckLM = new LayerMask[] { 1, 1 << 8 };
 	}
 
 	[Prefab("TitleSel_Clash")]

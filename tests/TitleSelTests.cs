@@ -184,7 +184,7 @@ public class TitleSelTests : IDisposable
 	}
 
 	[Fact]
-	public void EnemiesFlyAcrossFromOneSideAndLeaveAtTheOther()
+	public void EnemiesFlyAcrossAndLeaveOrBurstWhenClicked()
 	{
 		Play.Run("titlesel", "");
 		GameObject e = null;
@@ -194,6 +194,20 @@ public class TitleSelTests : IDisposable
 		Assert.NotNull(e.GetComponent<BoxCollider2D>());
 		for (int i = 0; i < 900 && e != null; i++) Host.Step();
 		Assert.True(e == null);
+		var lines = new System.Collections.Generic.List<string>();
+		Host.Print = lines.Add;
+		// one sent in as TitleSel_ButtonCtrl sends them, away from the menu's buttons
+		e = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/TitleSel_Enemy"));
+		e.GetComponent<TitleSel_EnemyCtrl>().enh = -1;
+		e.transform.position = new Vector3(1.95f, -1.0f, 0);
+		Host.Step();
+		Host.Point(e.transform.position);
+		Host.Mouse(0, true);
+		Host.Step();
+		Host.Mouse(0, false);
+		Assert.Contains("SE se_50 volume 0.188", lines);
+		Assert.True(e == null);
+		Assert.NotNull(Host.Get("TitleSel_Clash(Clone)"));
 	}
 
 	[Fact]

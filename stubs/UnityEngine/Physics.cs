@@ -26,7 +26,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Every mask matches every layer.
+	// A mask left as the inspector has it (-1) matches every layer.
 	public struct LayerMask
 	{
 		public int value;
@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static Collider2D OverlapPoint(Vector2 point, int layerMask)
 		{
 			foreach (var c in Host.Colliders())
-				if (c.Holds(point)) return c;
+				if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Holds(point)) return c;
 			return null;
 		}
 	}
