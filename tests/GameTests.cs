@@ -80,8 +80,8 @@ public class GameTests : IDisposable
 	public void SheFallsIntoTheGapAndMisses()
 	{
 		At(0, 17, 7);
-		var lines = Play.Run("game", "wait 31\npress RightArrow 40\nwait 260\n", 1);
-		Play.InOrder(lines, "BGM stopped", "no scene 'map' in the start's table");
+		var lines = Play.Run("game", "wait 31\npress RightArrow 40\nwait 260\n");
+		Play.InOrder(lines, "BGM stopped", "scene map");
 		Assert.True(Game_WarpJudge.missf);
 		Assert.Equal(1, Game_WarpJudge.deadc);
 	}
@@ -133,8 +133,8 @@ public class GameTests : IDisposable
 	public void TouchingTheGoalEndsTheStage()
 	{
 		At(1, 4, 7);
-		var lines = Play.Run("game", "wait 31\npress RightArrow 120\nwait 340\n", 1);
-		Play.InOrder(lines, "SE se_50 volume 0.75", "BGM bgm_19 volume 0.5", "BGM stopped", "no scene 'map' in the start's table");
+		var lines = Play.Run("game", "wait 31\npress RightArrow 120\nwait 340\n");
+		Play.InOrder(lines, "SE se_50 volume 0.75", "BGM bgm_19 volume 0.5", "BGM stopped", "scene map");
 		Assert.True(Game_WarpJudge.goalf[0]);
 	}
 }

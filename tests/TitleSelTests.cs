@@ -218,8 +218,8 @@ public class TitleSelTests : IDisposable
 		Assert.Equal(new[] { 2, -1 }, Game_WarpJudge.mychara);
 		foreach (var (b, lit) in new[] { ("Button_2", true), ("Button_0", false), ("Button_4", true), ("Button_6", false) })
 			Assert.Contains(lit ? "colour (1.00, 1.00, 1.00, 1.00)" : "colour (0.50, 0.50, 0.50, 1.00)", Host.Show(b));
-		var lines = Play.Run("mapsel", Clicks("Button_9") + "wait 45\n", 1);
-		Play.InOrder(lines, "SE se_3 volume 0.75", "no scene 'map' in the start's table");
+		var lines = Play.Run("mapsel", Clicks("Button_9") + "wait 45\n");
+		Play.InOrder(lines, "SE se_3 volume 0.75", "scene map");
 		Assert.Equal(6, Game_WarpJudge.mylife[1]);
 		lines = Play.Run("mapsel", Clicks("Button_11") + "wait 45\n");
 		Play.InOrder(lines, "PlayerPrefs saved", "SE se_1 volume 0.75", "BGM stopped", "scene title");
