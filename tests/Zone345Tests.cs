@@ -76,6 +76,15 @@ public class Zone345Tests : IDisposable
 	}
 
 	[Fact]
+	public void WideStage43DrawsItsGateInFrontOfTheSwordswomen()
+	{
+		GameTests.NewFile(43);
+		Play.Run("game", "wait 1\n");
+		Assert.Equal(210, Host.Get("BGChip_5_187").GetComponent<SpriteRenderer>().sortingOrder);
+		Assert.Equal(0, Host.Get("BGChip_5_185").GetComponent<SpriteRenderer>().sortingOrder);
+	}
+
+	[Fact]
 	public void BossOfStage29IsReachedThenFoughtToItsEndAndZone4Opens()
 	{
 		GameTests.NewFile(29);

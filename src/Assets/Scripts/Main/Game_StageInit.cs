@@ -64,6 +64,8 @@ public class Game_StageInit : MonoBehaviour {
 				fldhit[i * fldw + j] = int.Parse(d[fldh * 2 - i][j]);
 			}
 		}
+		//ステージ43の門(186～188列)はキャラより手前に描く
+		if(stage == 43) mainBGP.PrioBG_S43(210);
 
 		//敵とワープ先
 		List<int[]> en = new List<int[]>();
