@@ -99,7 +99,7 @@ public class Zone345Tests : IDisposable
 		Game_EnemyCtrl boss = null;
 		lines = Run("wait 34", (Action)(() =>
 		{
-			boss = Placed().Single(e => e.GetNum() == 44);
+			boss = Placed().Single(e => e.GetNum() == 43);
 			Assert.True(Game_WarpJudge.bossf);
 			boss.SetLife(1);	// the last blow
 			My.SetPos(new Vector2(boss.GetPos().x - 30, My.GetPos().y));
