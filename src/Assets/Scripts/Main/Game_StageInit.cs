@@ -16,6 +16,7 @@ using System.Collections.Generic;
 //  続けて1行に1つ
 //         e,x,y,敵番号,設定0,設定1   敵
 //         w,エリア,x,y              ワープ先(書いた順に0,1,2…、ドアの設定0で選ぶ)
+//         h,x,y,会話番号            ヘルプ(プレイヤー1がそのマスに来たら、Game_HelpTalkの会話を始める。エリアに入るたび1回)
 public class Game_StageInit : MonoBehaviour {
 	public static int fldw, fldh;	//エリアの大きさ(マス)
 	public static int[] fldhit;		//当たり[行*fldw+列] 行は下から
@@ -32,8 +33,11 @@ public class Game_StageInit : MonoBehaviour {
 	public static int rainn;		//降ってくるもの
 	public static int windn;		//風
 	public static int obgm;			//鳴らしているBGM(-1:まだ無し)
+	public static int[,] fldhp;		//ヘルプ[n, 0:x 1:y(下から) 2:会話番号]
+	public static bool[] fldhpf;	//ヘルプを出した
 
 	private CSVReader csvCB = new CSVReader();
+	private Game_MyCtrl myMC;
 
 	//エリアを読み込み、プレイヤーを(x,y)に置く
 	public void MapInit(int stage, int area, int x, int y) {
@@ -70,12 +74,16 @@ public class Game_StageInit : MonoBehaviour {
 		//敵とワープ先
 		List<int[]> en = new List<int[]>();
 		List<int[]> wp = new List<int[]>();
+		List<int[]> hp = new List<int[]>();
 		for(i = fldh * 2 + 1; i < d.Count; i++) {
 			if(d[i][0] == "e") {
 				en.Add(new int[] { int.Parse(d[i][1]), fldh - 1 - int.Parse(d[i][2]), int.Parse(d[i][3]), int.Parse(d[i][4]), int.Parse(d[i][5]) });
 			}
 			else if(d[i][0] == "w") {
 				wp.Add(new int[] { int.Parse(d[i][1]), int.Parse(d[i][2]), int.Parse(d[i][3]) });
+			}
+			else if(d[i][0] == "h") {
+				hp.Add(new int[] { int.Parse(d[i][1]), fldh - 1 - int.Parse(d[i][2]), int.Parse(d[i][3]) });
 			}
 		}
 		fldenc = en.Count;
@@ -89,11 +97,17 @@ public class Game_StageInit : MonoBehaviour {
 		for(i = 0; i < wp.Count; i++) {
 			for(j = 0; j < 3; j++) fldwp[i, j] = wp[i][j];
 		}
+		fldhp = new int[hp.Count, 3];
+		fldhpf = new bool[hp.Count];
+		for(i = 0; i < hp.Count; i++) {
+			for(j = 0; j < 3; j++) fldhp[i, j] = hp[i][j];
+		}
 
 		//前のエリアの敵を消して、プレイヤーを置く
 		GameObject.Find("EnemyParent").GetComponent<Game_EnemyBorn>().DestroyEnemys();
 		Game_WarpJudge.bossf = false;
-		GameObject.Find("My_1P(Clone)").GetComponent<Game_MyCtrl>().ResetStatus(false, x, y);
+		myMC = GameObject.Find("My_1P(Clone)").GetComponent<Game_MyCtrl>();
+		myMC.ResetStatus(false, x, y);
 		if(Game_WarpJudge.mychara[1] >= 0) {
 			GameObject.Find("My_2P(Clone)").GetComponent<Game_MyCtrl>().ResetStatus(false, x, y);
 		}
@@ -108,6 +122,18 @@ public class Game_StageInit : MonoBehaviour {
 		if(bgm != obgm) {
 			obgm = bgm;
 			GameObject.Find("SoundManager").GetComponent<SoundManager>().bgmPlay(bgm, 0.25f * Title_ButtonCtrl.bgmvol);
+		}
+	}
+
+	//プレイヤー1がヘルプのマスに来たら会話を始める
+	void Update() {
+		if(Game_WarpJudge.gamef != 1 || Game_WarpJudge.pausef || Game_WarpJudge.talkf || Game_WarpJudge.missf) return;
+		Vector2 p = myMC.GetPos();
+		for(int i = 0; i < fldhpf.Length; i++) {
+			if(!fldhpf[i] && Mathf.FloorToInt(p.x / 24) == fldhp[i, 0] && Mathf.FloorToInt(p.y / 24) == fldhp[i, 1]) {
+				fldhpf[i] = true;
+				GameObject.Find("HelpTalk").GetComponent<Game_HelpTalk>().StartTalk(fldhp[i, 2]);
+			}
 		}
 	}
 }
