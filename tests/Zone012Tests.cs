@@ -65,6 +65,25 @@ public class Zone012Tests : IDisposable
 	void AsksFor(string scene) =>
 		Assert.Contains(lines, l => l == "scene " + scene || l == "no scene '" + scene + "' in the start's table");
 
+	[Theory]
+	[InlineData(2, 44, 7)]	// the meadow's flag opens the jungle
+	[InlineData(21, 41, 8)]	// the desert's flag opens the sky
+	public void HighFlagIsATimeAttackClearThatOpensAHiddenZone(int stage, int ledge, int zone)
+	{
+		Map_ButtonCtrl.openzf = new bool[10];
+		At(stage, 0, ledge, 4);	// on the statue's ledge
+		Host.Hold(KeyCode.RightArrow);
+		Press(KeyCode.C, 12);	// up onto the flag's ledge
+		Assert.True(Until(() => Game_WarpJudge.gamef == 3, 200));
+		Host.Release(KeyCode.RightArrow);
+		Assert.True(Game_WarpJudge.clearrf);
+		Until(() => Host.Scene != "game", 600);
+		Assert.True(Game_WarpJudge.goalf[stage + 75]);
+		Assert.True(Map_ButtonCtrl.openzf[zone]);
+		Assert.Equal(zone, Map_ButtonCtrl.zone);
+		AsksFor("demo_0");
+	}
+
 	[Fact]
 	public void Stage3IsPlayedToItsGoalAndRespawnsAtItsCheckpointAfterAMiss()
 	{
