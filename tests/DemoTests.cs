@@ -29,7 +29,7 @@ public class DemoTests : IDisposable
 		public override string ReadLine() => Host.Scene == next || n > 5000 ? null : first.Count > 0 ? first.Dequeue() : ++n % 3 == 0 ? "press Return" : "wait 1";
 	}
 
-	/// <summary>Plays SCENE with keys until it asks for NEXT (loaded, or reported missing from the start's table).</summary>
+	/// <summary>Plays SCENE with keys until it asks for NEXT.</summary>
 	static List<string> PlayTo(string scene, string next, string first = "wait 40")
 	{
 		var lines = new List<string>();
@@ -37,7 +37,7 @@ public class DemoTests : IDisposable
 		FadeChange.isFadeIn = FadeChange.isFadeOut = false;
 		Player.Run(scene, new Keys(next, first));
 		Assert.Empty(Host.Errors);
-		Assert.Contains(lines.Last(), new[] { "scene " + next, "no scene '" + next + "' in the start's table" });
+		Assert.Equal("scene " + next, lines.Last());
 		return lines;
 	}
 

@@ -42,7 +42,7 @@ public class GameTests : IDisposable
 		Game_StageInit.obgm = -1;
 	}
 
-	static Game_MyCtrl My => Host.Get("My_1P(Clone)").GetComponent<Game_MyCtrl>();
+	static Game_MyCtrl My => Play.My;
 
 	/// <summary>The world y in a `show` line.</summary>
 	static float ShownY(string line) =>
@@ -151,7 +151,7 @@ public class StageRuleTests : IDisposable
 	static readonly float[] bx = { -8, 7, -4, 3, -10, -10, 9, 9, 0 };
 	static readonly float[] by = { -20, -20, 19, 19, -14, 13, -14, 13, 0 };
 
-	static Game_MyCtrl My => Host.Get("My_1P(Clone)").GetComponent<Game_MyCtrl>();
+	static Game_MyCtrl My => Play.My;
 	static int Enemies(int num) => Enumerable.Range(0, Host.Get("EnemyParent").transform.childCount)
 		.Count(i => Host.Get("EnemyParent").transform.GetChild(i).GetComponent<Game_EnemyCtrl>().GetNum() == num);
 

@@ -31,6 +31,21 @@ static class Play
 		}
 	}
 
+	/// <summary>The scene that the game asked for, loaded by the start.</summary>
+	public static void AsksFor(List<string> lines, string scene) => Assert.Contains("scene " + scene, lines);
+
+	/// <summary>The first player's swordswoman in the stage.</summary>
+	public static Game_MyCtrl My => Host.Get("My_1P(Clone)").GetComponent<Game_MyCtrl>();
+
+	/// <summary>What Game_EnemyBorn has made in the stage: enemies, items, doors, goals, shots.</summary>
+	public static List<Game_EnemyCtrl> Enemies()
+	{
+		var p = Host.Get("EnemyParent").transform;
+		var all = new List<Game_EnemyCtrl>();
+		for (int i = 0; i < p.childCount; i++) all.Add(p.GetChild(i).GetComponent<Game_EnemyCtrl>());
+		return all;
+	}
+
 	/// <summary>A scratch PlayerPrefs file with these lines, for the start to read.</summary>
 	public static string Prefs(params string[] lines)
 	{

@@ -46,8 +46,6 @@ public class ShopTests : IDisposable
 		Assert.Empty(Host.Errors);
 		return lines;
 	}
-	static void AsksForMap(List<string> lines) =>
-		Assert.Contains(lines, l => l == "scene map" || l == "no scene 'map' in the start's table");
 	static string Said(string text) => "Text Talk_Lines: " + text.Replace("\n", "\\n");
 
 	[Fact]
@@ -56,7 +54,7 @@ public class ShopTests : IDisposable
 		var lines = Run("shop_3", In + Lines(4) + "click Button_8\n" + Lines(1) + Out);
 		Play.InOrder(lines, "scene shop_3", Said("ほっほっ、よう来たのう。\n儂はこの地に住む、賢者じゃ。"),
 			Said("さて、どの教えを聞きたいかの？"), "Text T_Button_0: 操作キー", "SE se_3 volume 0.75");
-		AsksForMap(lines);
+		Play.AsksFor(lines, "map");
 		Assert.True(Game_WarpJudge.enddemof[26]);
 		lines = Run("shop_3", In + Lines(1));
 		Assert.Contains(Said("ほっほっ、また来たか。\nどの教えを聞きたいかの？"), lines);
@@ -80,7 +78,7 @@ public class ShopTests : IDisposable
 		Game_WarpJudge.enddemof[26] = true;
 		var lines = Run("shop_3", In + Lines(1) + "click Button_8\n" + Lines(1) + Out);
 		Play.InOrder(lines, "SE se_3 volume 0.75", Said("教えを忘れずにの。 また来るがよい。"));
-		AsksForMap(lines);
+		Play.AsksFor(lines, "map");
 	}
 
 	[Fact]
@@ -90,12 +88,12 @@ public class ShopTests : IDisposable
 		var lines = Run("shop_0", In + Lines(6) + "click Button_0\n" + Lines(2) + Out);
 		Play.InOrder(lines, Said("あっ、ソラ！ 大丈夫？\n大変な目に会っちゃったね…。"), Said("じゃ、行きたいゾーンを選んでね。"),
 			"SE se_1 volume 0.75", Said("うん、故郷とユウさんのために、私頑張るよ！"));
-		AsksForMap(lines);
+		Play.AsksFor(lines, "map");
 		Assert.True(Game_WarpJudge.enddemof[23]);
 		lines = Run("shop_0", In + Lines(1) + "click Button_3\n" + Lines(1) + Out);
 		Play.InOrder(lines, Said("あっ、どこかへワープする？\nじゃ、行きたいゾーンを選んでね。"), "SE se_1 volume 0.75",
 			Said("この先も頑張ってね！"));
-		AsksForMap(lines);
+		Play.AsksFor(lines, "map");
 		Assert.Equal(3, Map_ButtonCtrl.zone);
 		Assert.Equal(Shop0_ButtonCtrl.b_wpc[3], Map_ButtonCtrl.course);
 	}
@@ -189,7 +187,7 @@ public class ShopTests : IDisposable
 		SelectCircleCtrl.cirx = SelectCircleCtrl.ciry = 0;
 		var lines = Run("shop_3", In + Lines(1) + "press RightArrow 24\npress DownArrow 14\npress Return\n" + Lines(1) + Out);
 		Play.InOrder(lines, "SE se_3 volume 0.75", Said("教えを忘れずにの。 また来るがよい。"));
-		AsksForMap(lines);
+		Play.AsksFor(lines, "map");
 	}
 
 	[Fact]

@@ -47,23 +47,14 @@ public class Zone012Tests : IDisposable
 	void Wait(int n) => Until(() => false, n);
 	void Press(KeyCode k, int n = 1) { Host.Hold(k); Wait(n); Host.Release(k); }
 
-	static Game_MyCtrl My => Host.Get("My_1P(Clone)").GetComponent<Game_MyCtrl>();
-	static IEnumerable<Game_EnemyCtrl> Enemies
-	{
-		get
-		{
-			var p = Host.Get("EnemyParent").transform;
-			return Enumerable.Range(0, p.childCount).Select(i => p.GetChild(i).GetComponent<Game_EnemyCtrl>()).Where(e => e != null).ToList();
-		}
-	}
+	static Game_MyCtrl My => Play.My;
+	static IEnumerable<Game_EnemyCtrl> Enemies => Play.Enemies().Where(e => e != null).ToList();
 	static Game_EnemyCtrl Enemy(int num) => Enemies.FirstOrDefault(e => e.GetNum() == num && !e.GetDie());
 	static float Dx(Game_EnemyCtrl e) => e.GetPos().x - My.GetPos().x;
 	/// <summary>How far ahead (to the right) the nearest live enemy of that number is.</summary>
 	static float Ahead(int num) => Enemies.Where(e => e.GetNum() == num && !e.GetDie() && Dx(e) > 0).Select(Dx).DefaultIfEmpty(9999).Min();
 
 	/// <summary>The scene asked for at the end: where the start's table lacks it, the start stops there.</summary>
-	void AsksFor(string scene) =>
-		Assert.Contains(lines, l => l == "scene " + scene || l == "no scene '" + scene + "' in the start's table");
 
 	[Theory]
 	[InlineData(2, 44, 7)]	// the meadow's flag opens the jungle
@@ -81,7 +72,7 @@ public class Zone012Tests : IDisposable
 		Assert.True(Game_WarpJudge.goalf[stage + 75]);
 		Assert.True(Map_ButtonCtrl.openzf[zone]);
 		Assert.Equal(zone, Map_ButtonCtrl.zone);
-		AsksFor("demo_0");
+		Play.AsksFor(lines, "demo_0");
 	}
 
 	[Fact]
@@ -107,7 +98,7 @@ public class Zone012Tests : IDisposable
 		Wait(300);
 		Play.InOrder(lines, "SE se_7 volume 0.75", "SE se_13 volume 0.75", "SE se_47 volume 0.75", "SE se_14 volume 0.75",
 			"SE se_25 volume 0.75", "BGM stopped");
-		AsksFor("map");
+		Play.AsksFor(lines, "map");
 
 		// From the map again: she starts at the checkpoint, changes to Rin and reaches the goal.
 		Game_WarpJudge.equip[3] = true;
@@ -122,7 +113,7 @@ public class Zone012Tests : IDisposable
 		Host.Release(KeyCode.RightArrow);
 		Wait(400);
 		Play.InOrder(lines, "SE se_50 volume 0.75", "SE se_50 volume 0.75", "BGM bgm_19 volume 0.5", "BGM stopped");
-		AsksFor("map");
+		Play.AsksFor(lines, "map");
 		Assert.True(Game_WarpJudge.goalf[3]);
 		Assert.Equal(-1, Game_WarpJudge.checkps);
 	}
@@ -135,7 +126,7 @@ public class Zone012Tests : IDisposable
 		Assert.True(Until(() => Game_WarpJudge.missf, 200));
 		Wait(300);
 		Play.InOrder(lines, "SE se_21 volume 0.75", "SE se_22 volume 0.75", "BGM stopped");
-		AsksFor("map");
+		Play.AsksFor(lines, "map");
 		Assert.Equal((6, 1), (Game_WarpJudge.mylife[0], Game_WarpJudge.deadc));
 	}
 
@@ -182,7 +173,7 @@ public class Zone012Tests : IDisposable
 		Press(KeyCode.UpArrow);	// the door to area 2
 		Wait(120);
 		Play.InOrder(lines, "SE se_30 volume 0.75", "BGM stopped");
-		AsksFor("demo_2");
+		Play.AsksFor(lines, "demo_2");
 		Assert.Equal(new[] { 2, 3, 7 }, Game_WarpJudge.warpp);
 
 		// The story scene ends as Demo_ButtonCtrl ends it, and loads the game again: the boss's area.
@@ -193,7 +184,7 @@ public class Zone012Tests : IDisposable
 		Assert.True(Fight(41, 3000));
 		Wait(400);
 		Play.InOrder(lines, "SE se_22 volume 0.75", "BGM stopped", "SE se_49 volume 0.75", "BGM bgm_19 volume 0.5", "BGM stopped");
-		AsksFor("demo_0");
+		Play.AsksFor(lines, "demo_0");
 		Assert.True(Game_WarpJudge.goalf[5]);
 		Assert.True(Map_ButtonCtrl.openzf[1]);
 		Assert.Equal((1, Shop0_ButtonCtrl.b_wpc[1]), (Map_ButtonCtrl.zone, Map_ButtonCtrl.course));

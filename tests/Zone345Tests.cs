@@ -39,8 +39,6 @@ public class Zone345Tests : IDisposable
 		Assert.Empty(Host.Errors);
 		return lines;
 	}
-	static void AsksFor(List<string> lines, string scene) =>
-		Assert.Contains(lines, l => l == "scene " + scene || l == "no scene '" + scene + "' in the start's table");
 
 	/// <summary>Starts in that area at that tile, as a door or a story scene leaves it.</summary>
 	static void At(int area, int x, int y)
@@ -51,13 +49,9 @@ public class Zone345Tests : IDisposable
 		Game_StageInit.obgm = -1;
 	}
 
-	static Game_MyCtrl My => Host.Get("My_1P(Clone)").GetComponent<Game_MyCtrl>();
+	static Game_MyCtrl My => Play.My;
 	/// <summary>The enemies, items, doors and goals that the area's data placed.</summary>
-	static IEnumerable<Game_EnemyCtrl> Placed()
-	{
-		var p = Host.Get("EnemyParent").transform;
-		return Enumerable.Range(0, p.childCount).Select(i => p.GetChild(i).GetComponent<Game_EnemyCtrl>()).Where(e => e.GetID() >= 0);
-	}
+	static IEnumerable<Game_EnemyCtrl> Placed() => Play.Enemies().Where(e => e.GetID() >= 0);
 
 	[Fact]
 	public void FirstStageOfEachZoneStartsAndItsEnemiesAct()
@@ -91,7 +85,7 @@ public class Zone345Tests : IDisposable
 		Map_ButtonCtrl.openzf = new bool[10];
 		At(1, 21, 7);	// at the door of area 1
 		var lines = Run("wait 40", "press UpArrow", "wait 100");
-		AsksFor(lines, "demo_3");
+		Play.AsksFor(lines, "demo_3");
 		Assert.Equal(2, Game_WarpJudge.area);
 
 		// Back as Demo_ButtonCtrl leaves it: the story seen, the same area and place.
@@ -106,7 +100,7 @@ public class Zone345Tests : IDisposable
 		}), "press X", "wait 500");
 		Play.InOrder(lines, "scene game", "BGM bgm_13 volume 0.5", "SE se_22 volume 0.75", "BGM stopped",
 			"BGM bgm_19 volume 0.5", "BGM stopped");
-		AsksFor(lines, "demo_0");
+		Play.AsksFor(lines, "demo_0");
 		Assert.True(boss.GetDie());
 		Assert.True(Game_WarpJudge.goalf[29]);
 		Assert.True(Map_ButtonCtrl.openzf[4]);

@@ -41,8 +41,6 @@ public class Zone6789Tests : IDisposable
 		Steps(1);
 	}
 
-	void AsksFor(string scene) =>
-		Assert.Contains(lines, l => l == "scene " + scene || l == "no scene '" + scene + "' in the start's table");
 
 	/// <summary>Starts in that area at that tile, as after a door or a story scene.</summary>
 	static void At(int area, int x, int y)
@@ -54,11 +52,7 @@ public class Zone6789Tests : IDisposable
 		Game_StageInit.obgm = -1;
 	}
 
-	static IEnumerable<Game_EnemyCtrl> Enemies()
-	{
-		var p = Host.Get("EnemyParent").transform;
-		return Enumerable.Range(0, p.childCount).Select(i => p.GetChild(i).GetComponent<Game_EnemyCtrl>());
-	}
+	static IEnumerable<Game_EnemyCtrl> Enemies() => Play.Enemies();
 
 	static bool PauseShown => Host.Get("Pause").GetComponent<SpriteRenderer>().enabled;
 
@@ -91,7 +85,7 @@ public class Zone6789Tests : IDisposable
 		Assert.Contains("BGM bgm_19 volume 0.5", lines);
 		Assert.True(PauseShown);	// the time-attack picture, as on every stage but 49 and 73
 		Steps(400);
-		AsksFor("map");
+		Play.AsksFor(lines, "map");
 		Assert.True(Game_WarpJudge.goalf[53 + 75]);
 		Assert.False(Game_WarpJudge.goalf[53]);
 	}
@@ -104,7 +98,7 @@ public class Zone6789Tests : IDisposable
 		Run("wait 40\npress UpArrow\n");
 		Steps(150);
 		Play.InOrder(lines, "SE se_30 volume 0.75", "BGM stopped");
-		AsksFor("demo_4");
+		Play.AsksFor(lines, "demo_4");
 		Assert.Equal(1, Game_WarpJudge.area);
 	}
 
@@ -129,7 +123,7 @@ public class Zone6789Tests : IDisposable
 		Assert.False(PauseShown);	// stage 49 hides it while the next scene loads
 		Assert.DoesNotContain("BGM bgm_19 volume 0.5", lines);
 		Steps(100);
-		AsksFor(next);
+		Play.AsksFor(lines, next);
 		Assert.True(Game_WarpJudge.goalf[49]);
 	}
 
@@ -150,7 +144,7 @@ public class Zone6789Tests : IDisposable
 		At(0, 27, 7);	// on the door to the boss area
 		Run("wait 40\npress UpArrow\n");
 		Steps(150);
-		AsksFor("demo_2");
+		Play.AsksFor(lines, "demo_2");
 	}
 
 	[Fact]
@@ -167,7 +161,7 @@ public class Zone6789Tests : IDisposable
 		StepsUntilClear();
 		Assert.False(PauseShown);
 		Steps(100);
-		AsksFor("demo_2");
+		Play.AsksFor(lines, "demo_2");
 		Assert.Equal(74, Game_WarpJudge.stage);	// demo_2 tells the last story, then sets 73 back
 		Assert.True(Game_WarpJudge.goalf[73]);
 		Assert.True(Game_WarpJudge.statuef[73]);
