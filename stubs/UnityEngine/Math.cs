@@ -17,9 +17,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
-		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
@@ -27,7 +24,6 @@ namespace UnityEngine
 	{
 		public float z;	// 2D: the angle about z in degrees
 		public static Quaternion Euler(float x, float y, float z) => new Quaternion { z = z };
-		public static Quaternion identity => new Quaternion();
 	}
 
 	public struct Color
@@ -43,7 +39,6 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
@@ -68,6 +63,5 @@ namespace UnityEngine
 	{
 		internal static System.Random rnd = new System.Random(1);
 		public static int Range(int min, int max) => max <= min ? min : rnd.Next(min, max);
-		public static float Range(float min, float max) => min + (float)rnd.NextDouble() * (max - min);
 	}
 }

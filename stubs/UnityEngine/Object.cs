@@ -43,7 +43,6 @@ namespace UnityEngine
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -127,7 +126,7 @@ namespace UnityEngine
 				position = world;
 			}
 		}
-		public Transform root => parentTR == null ? this : parentTR.root;
+		internal Transform root => parentTR == null ? this : parentTR.root;
 
 		internal Vector3 lossyScale
 		{

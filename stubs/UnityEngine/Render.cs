@@ -117,8 +117,5 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Image : Graphic
-	{
-		public Sprite sprite { get; set; }
-	}
+	public class Image : Graphic { }
 }
