@@ -11,7 +11,7 @@ public class GameTests : IDisposable
 	public void Dispose() { Environment.SetEnvironmentVariable("PLAYERPREFS", null); }
 
 	/// <summary>The statics that TitleSel_ButtonCtrl.SelectFile sets for a new file, the title its keys and volumes, and the map the stage.</summary>
-	public static void NewFile(int stage)
+	internal static void NewFile(int stage)
 	{
 		Title_ButtonCtrl.keyconf = new int[2, 9] { { 96, 30, 62, 82, 20, 99, 101, 80, 85 }, { 51, 45, 47, 49, 46, 44, 48, 52, 50 } };
 		Title_ButtonCtrl.padconf = new int[2, 5] { { 3, 2, 5, 8, 7 }, { 23, 22, 25, 28, 27 } };
