@@ -68,6 +68,20 @@ public static partial class Tables
 		return g;
 	}
 
+	/// <summary>The life gauges (Life_i, LifeB_i) and levels (Lv_i_NC, Lv_i) of both players, top left,
+	/// levels from x = lvx; the point digits MPoint_0..4 leftwards from (px, py).</summary>
+	static void LifeAndPoints(float lvx, float px, float py)
+	{
+		for (int i = 0; i < 2; i++)
+		{
+			Obj("Life_" + i, -1.5f, 1.1f - 0.15f * i, typeof(SpriteRenderer));
+			Obj("LifeB_" + i, -1.5f, 1.1f - 0.15f * i, typeof(SpriteRenderer));
+			Obj("Lv_" + i + "_NC", lvx, 1.1f - 0.15f * i, typeof(SpriteRenderer));
+			Obj("Lv_" + i, lvx + 0.1f, 1.1f - 0.15f * i, typeof(SpriteRenderer));
+		}
+		for (int i = 0; i < 5; i++) Obj("MPoint_" + i, px - 0.1f * i, py, typeof(SpriteRenderer));
+	}
+
 	/// <summary>What every scene holds: the camera, the fade and the sound.</summary>
 	static void Common()
 	{

@@ -58,14 +58,7 @@ public static partial class Tables
 		}
 		Obj("My", 0, 0, typeof(SpriteRenderer));
 		Click("Button_14", "Button_14", 1.7f, 1.05f, 0.5f, 0.2f, typeof(SpriteRenderer));
-		for (int i = 0; i < 2; i++)
-		{
-			Obj("Life_" + i, -1.5f, 1.1f - 0.2f * i, typeof(SpriteRenderer));
-			Obj("LifeB_" + i, -1.5f, 1.1f - 0.2f * i, typeof(SpriteRenderer));
-			Obj("Lv_" + i + "_NC", -1.9f, 1.1f - 0.2f * i, typeof(SpriteRenderer));
-			Obj("Lv_" + i, -1.8f, 1.1f - 0.2f * i, typeof(SpriteRenderer));
-		}
-		for (int i = 0; i < 5; i++) Obj("MPoint_" + i, 1.3f - 0.1f * i, 0.8f, typeof(SpriteRenderer));
+		LifeAndPoints(-1.9f, 1.3f, 0.8f);
 		for (int i = 0; i < 6; i++) Obj("Dead_" + i, 1.8f - 0.1f * i, -1.1f, typeof(SpriteRenderer));
 		var sname = Obj("SName_Canvas", 0, -1f);
 		Obj("SName_Lines", 0, -1f, typeof(Text)).transform.parent = sname.transform;

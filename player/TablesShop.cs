@@ -41,14 +41,7 @@ public static partial class Tables
 		Obj("My_0", -1.9f, -0.3f, typeof(SpriteRenderer));
 		Obj("My_1", -2.3f, -0.3f, typeof(SpriteRenderer));
 		Obj("Master", 1.2f, -0.3f, typeof(SpriteRenderer));
-		for (int i = 0; i < 2; i++)
-		{
-			Obj("Life_" + i, -1.5f, 1.1f - 0.15f * i, typeof(SpriteRenderer));
-			Obj("LifeB_" + i, -1.5f, 1.1f - 0.15f * i, typeof(SpriteRenderer));
-			Obj("Lv_" + i + "_NC", -0.6f, 1.1f - 0.15f * i, typeof(SpriteRenderer));
-			Obj("Lv_" + i, -0.5f, 1.1f - 0.15f * i, typeof(SpriteRenderer));
-		}
-		for (int i = 0; i < 5; i++) Obj("MPoint_" + i, 1.8f - 0.1f * i, 1.1f, typeof(SpriteRenderer));
+		LifeAndPoints(-0.6f, 1.8f, 1.1f);
 
 		var back = Under(Obj("Talk_Canvas", 0, 0), Obj("Talk_Back", 0, -0.9f, typeof(Image), typeof(CharaTalk)));
 		foreach (var t in new[] { "Talk_Name", "Talk_Lines", "Talk_Tap" }) Under(back, Obj(t, 0, -0.9f, typeof(Text)));
