@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -180,6 +181,29 @@ public class StageRuleTests : IDisposable
 	}
 
 	[Fact]
+	public void EveryStartCheckpointAndDoorOfTheStagesLandsOnAFreeTile()
+	{
+		Play.Run("game", "wait 1\n");
+		var init = Host.Get("BGParent_Main").GetComponent<Game_StageInit>();
+		var csv = new CSVReader();
+		for (int s = 0; s < 74; s++)
+		{
+			csv.CSVRead("Stages/s" + s);
+			var to = new Queue<int[]>(csv.csvDatas.Take(2).Select(r => r.Select(int.Parse).ToArray()));
+			var seen = new HashSet<int>();
+			while (to.Count > 0)
+			{
+				var w = to.Dequeue();
+				init.MapInit(s, w[0], w[1], w[2]);
+				Assert.True(Game_StageInit.fldhit[(Game_StageInit.fldh - 1 - w[2]) * Game_StageInit.fldw + w[1]] == 0, $"stage {s} area {w[0]} tile {w[1]},{w[2]}");
+				if (!seen.Add(w[0])) continue;
+				for (int i = 0; i < Game_StageInit.fldwp.GetLength(0); i++)
+					to.Enqueue(new[] { Game_StageInit.fldwp[i, 0], Game_StageInit.fldwp[i, 1], Game_StageInit.fldwp[i, 2] });
+			}
+		}
+	}
+
+	[Fact]
 	public void FloorStopsTheFallAndTellsTheSwordswomanWhatSheStandsOn()
 	{
 		Play.Run("game", "wait 1\n");
@@ -217,6 +241,8 @@ public class StageRuleTests : IDisposable
 		Assert.True(h.ret_vhrec[3]);
 		h.SpHitBG(57, 40, 44, -8, 0, -5.5f, 0, null, false, 0, 0, 20, 40, bx, by);
 		Assert.Equal(100f, h.ret_cvx);
+		h.SpHitBG(49, 40, 44, -8, 0, -5, 0, null, false, 0, 0, 20, 40, bx, by);
+		Assert.Equal(0f, h.ret_cvx);	// a boss's dash ends at the wall
 		h.SpHitBG(0, 60, 44, 2, 0, 2, 0, null, false, 0, 0, 20, 40, bx, by);
 		Assert.Equal((62f, 2f, false), (h.ret_x, h.ret_cvx, h.ret_bv));
 	}

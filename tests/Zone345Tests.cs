@@ -110,9 +110,10 @@ public class Zone345Tests : IDisposable
 	[Fact]
 	public void LakeWindRainAndAutoScrollActOnTheSwordswoman()
 	{
-		// Lake (stage 32, water): walking off the shore she falls in with a splash, and is in the water.
+		// Lake (stage 32, water): after the submarine's help, walking off the shore she falls in with a splash, and is in the water.
 		GameTests.NewFile(32);
-		var lines = Run("wait 31", "press RightArrow 100", "wait 30");
+		var lines = Run("wait 31", "press RightArrow 40", "wait 120", "press X", "press RightArrow 100", "wait 30");
+		Assert.Contains("Text Talk_Lines: テツさん特製の乗り物、潜水艦！\\n水中を直線的に移動できる！", lines);
 		Assert.Contains("SE se_20 volume 0.75", lines);
 		Assert.NotEqual(0, My.GetLake());
 		Assert.True(My.GetPos().y < Game_StageInit.lakeh);

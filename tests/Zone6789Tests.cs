@@ -91,6 +91,22 @@ public class Zone6789Tests : IDisposable
 	}
 
 	[Fact]
+	public void IronBallOfStage49FallsBehindHerAndSheOutrunsItAfterTheWarning()
+	{
+		GameTests.NewFile(49);
+		Run("wait 31\npress RightArrow 40\nwait 120\npress X\nwait 5\npress RightArrow 152\npress C 14\npress RightArrow 40\n");
+		Assert.Contains("Text Talk_Lines: 戦慄！！ 巨大鉄球が迫ってくる！\\nワシにかまうな、走れっ！！", lines);
+		var ball = Enemies().Single(e => e.GetNum() == 29);
+		Assert.Equal(0, ball.GetAct(1));	// asleep above the screen
+		Host.Hold(KeyCode.RightArrow);
+		Steps(100);
+		Assert.Equal(1, ball.GetAct(1));
+		Assert.True(Play.My.GetPos().x > ball.GetPos().x + 100);
+		Assert.False(Game_WarpJudge.missf);
+		Assert.True(Game_WarpJudge.mylife[0] > 0);
+	}
+
+	[Fact]
 	public void LastStagesDoorLeadsToTheLastBossStory()
 	{
 		GameTests.NewFile(49);

@@ -47,7 +47,7 @@ public class Game_SpHitBG {
 		}
 		ret_bv = ret_vhrec[2] || ret_vhrec[3];
 		if(ret_bv) {
-			if(id < 0 || (141 <= id && id < 151)) ret_cvx = 0;	//プレイヤーと、突進するボス(番号+100)は止まる
+			if(id < 0 || (41 <= id && id < 51) || (141 <= id && id < 151)) ret_cvx = 0;	//プレイヤーとボス(番号+100も)は止まる
 			else if(id >= 51) ret_cvx = 100;	//攻撃や弾は消える
 			else if(!bv) ret_cvx = -cvx;	//敵は向きを変える(押し付けられている間は一回だけ)
 		}
