@@ -4,6 +4,8 @@
 //   press KEY [N]               hold the KeyCode KEY for N frames (default 1), then release it
 //   click TARGET [N] [BUTTON]   hold mouse BUTTON (0 left, 1 right, 2 middle) for N frames on TARGET:
 //                               X,Y in world units, or a tag or object name (the centre of its collider)
+//   touch TARGET [N]            a finger on TARGET for N frames (a phone's touch; it works the mouse too)
+//   axis NAME VALUE [N]         hold a game pad's axis NAME (X_1P, Y_1P …) at VALUE for N frames
 //   show NAME                   print the object: active, position, sprite, colour, text
 using System;
 using System.Globalization;
@@ -62,6 +64,18 @@ public static class Player
 				Host.Mouse(button, true);
 				Frames(n);
 				Host.Mouse(button, false);
+				break;
+			case "touch":
+				var on = Target(w[1]);
+				if (on == null) { Host.Print("nothing to touch at " + w[1]); break; }
+				Host.Touch(on);
+				Frames(n);
+				Host.Touch(null);
+				break;
+			case "axis":
+				Host.Axis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture));
+				Frames(w.Length > 3 ? int.Parse(w[3]) : 1);
+				Host.Axis(w[1], 0);
 				break;
 			case "show":
 				Host.Print(Host.Show(w[1]));

@@ -11,7 +11,17 @@ public static partial class Tables
 	static void GameScene()
 	{
 		Common();
-		Obj("GetButton", 0, 0, typeof(Game_GetButton));
+		// The phones' pad along the bottom of the screen, each part on its own layer (8…16), as ckLM picks them:
+		// up, down, left, right, the Z and X buttons, the item-swap button and the two parts of the virtual pad.
+		var pad = new[] { ("Pad_Up", -1.6f, -0.5f), ("Pad_Down", -1.6f, -1f), ("Pad_Left", -1.85f, -0.75f), ("Pad_Right", -1.35f, -0.75f),
+			("Pad_Z", 1.85f, -0.9f), ("Pad_X", 1.5f, -0.9f), ("Pad_Change", 1.85f, -0.5f), ("VirtualPad_0", -0.2f, -1f), ("VirtualPad_1", 0.2f, -1f) };
+		var ckLM = new LayerMask[pad.Length];
+		for (int i = 0; i < pad.Length; i++)
+		{
+			Click(pad[i].Item1, "Untagged", pad[i].Item2, pad[i].Item3, 0.3f, 0.3f).layer = 8 + i;
+			ckLM[i] = 1 << (8 + i);
+		}
+		Obj("GetButton", 0, 0, typeof(Game_GetButton)).GetComponent<Game_GetButton>().ckLM = ckLM;
 		Obj("EnemyParent", 0, 0, typeof(Game_EnemyBorn));
 		Obj("BGParent_Main", 0, 0, typeof(BGParent), typeof(Game_StageInit), typeof(Game_FieldScrl), typeof(Game_WarpJudge));
 		Obj("Pause", 0, 0, typeof(SpriteRenderer), typeof(Game_PauseDraw));

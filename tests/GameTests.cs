@@ -68,6 +68,34 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
+	public void OnAPhoneTheTitleSaysTapAndTheTouchPadWalksAndJumpsHer()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PLATFORM", "Android");
+		try
+		{
+			var lines = Play.Run("title", "wait 5\ntouch 0,0\nwait 46\ntouch Button_1\n");
+			Play.InOrder(lines, "Text T_Press: 画面をタップだ！", "scene titlesel", "SE se_1 volume 0.75");
+			Assert.StartsWith("Menu_Option_A: active", Host.Show("Menu_Option_A"));
+			NewFile(0);
+			lines = Play.Run("game", "wait 31\ntouch Pad_Right 40\n");
+			Assert.Equal(60 + 40 * 2.5f, My.GetPos().x);
+			Host.Touch(Host.Where("Pad_Z"));
+			Host.Step();
+			Assert.Contains("SE se_7 volume 0.75", lines);
+		}
+		finally { Environment.SetEnvironmentVariable("UNITY_PLATFORM", null); }
+	}
+
+	[Fact]
+	public void GamePadStickWalksHerAndMovesTheFileSelectCursor()
+	{
+		Play.Run("game", "wait 31\naxis X_1P 1 30\n");
+		Assert.Equal(60 + 30 * 2.5f, My.GetPos().x);
+		Play.Run("title", "wait 5\npress Return\nwait 46\naxis X_1P 1 30\n");
+		Assert.Contains("position (0.87, 0.00, 0.00)", Host.Show("SelectCircle"));
+	}
+
+	[Fact]
 	public void JumpLiftsHerAndSheLandsOnTheGround()
 	{
 		var lines = Play.Run("game", "wait 31\npress C 20\nshow My_1P(Clone)\nwait 60\n");

@@ -10,7 +10,10 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		// The environment variable UNITY_PLATFORM names it (Android, IPhonePlayer …); else a desktop player.
+		public static RuntimePlatform platform =>
+			Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_PLATFORM"), out RuntimePlatform p) ? p : RuntimePlatform.LinuxPlayer;
+		internal static bool Phone => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
 		public static void OpenURL(string url) { Host.Print("URL " + url); }
 		public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
 	}

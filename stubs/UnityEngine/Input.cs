@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: keyboard and mouse, fed by the start (Host.Hold, Host.Release, Host.Click).
+// Stand-in for the Unity engine: keyboard, mouse, touches and a game pad's axes, fed by the start
+// (Host.Hold, Host.Release, Host.Mouse, Host.Touch, Host.Axis).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -42,8 +43,11 @@ namespace UnityEngine
 		public static bool GetMouseButton(int b) => mouse[b];
 		public static bool GetMouseButtonDown(int b) => mouseDown[b];
 		public static Vector3 mousePosition { get; internal set; }
-		public static float GetAxisRaw(string axis) => 0;
-		public static Touch[] touches => new Touch[0];
-		public static int touchCount => 0;
+		internal static readonly List<Touch> fingers = new List<Touch>();
+		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+
+		public static float GetAxisRaw(string axis) => axes.TryGetValue(axis, out var v) ? v : 0;
+		public static Touch[] touches => fingers.ToArray();
+		public static int touchCount => fingers.Count;
 	}
 }

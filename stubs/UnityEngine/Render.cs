@@ -60,8 +60,9 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width => 800;
-		public static int height => 480;
+		// A phone's screen when the platform is a phone.
+		public static int width => Application.Phone ? 1920 : 800;
+		public static int height => Application.Phone ? 1080 : 480;
 	}
 
 	public class AudioSource : Behaviour
