@@ -10,9 +10,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		// The environment variable UNITY_PLATFORM names it (Android, IPhonePlayer …); else a desktop player.
-		public static RuntimePlatform platform =>
-			Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_PLATFORM"), out RuntimePlatform p) ? p : RuntimePlatform.LinuxPlayer;
+		// Read by Host.Reset from the environment variable UNITY_PLATFORM (Android, IPhonePlayer …); else a desktop player.
+		public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.LinuxPlayer;
 		internal static bool Phone => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
 		public static void OpenURL(string url) { Host.Print("URL " + url); }
 		public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
