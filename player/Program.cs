@@ -44,7 +44,8 @@ public static class Player
 	static void Command(string[] w)
 	{
 		if (w.Length == 0) return;
-		int n = w.Length > 2 ? int.Parse(w[2]) : 1;
+		// The frame count: w[i] if given, else 1.
+		int Count(int i) => w.Length > i ? int.Parse(w[i]) : 1;
 		switch (w[0])
 		{
 			case "wait":
@@ -53,7 +54,7 @@ public static class Player
 			case "press":
 				var key = Enum.Parse<KeyCode>(w[1], true);
 				Host.Hold(key);
-				Frames(n);
+				Frames(Count(2));
 				Host.Release(key);
 				break;
 			case "click":
@@ -62,19 +63,19 @@ public static class Player
 				int button = w.Length > 3 ? int.Parse(w[3]) : 0;
 				Host.Point(at.Value);
 				Host.Mouse(button, true);
-				Frames(n);
+				Frames(Count(2));
 				Host.Mouse(button, false);
 				break;
 			case "touch":
 				var on = Target(w[1]);
 				if (on == null) { Host.Print("nothing to touch at " + w[1]); break; }
 				Host.Touch(on);
-				Frames(n);
+				Frames(Count(2));
 				Host.Touch(null);
 				break;
 			case "axis":
 				Host.Axis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture));
-				Frames(w.Length > 3 ? int.Parse(w[3]) : 1);
+				Frames(Count(3));
 				Host.Axis(w[1], 0);
 				break;
 			case "show":

@@ -93,7 +93,7 @@ public class GameTests : IDisposable
 		Assert.Equal(60 + 30 * 2.5f, My.GetPos().x);
 		SelectCircleCtrl.cirf = false;	// the circle hidden at the middle, as when the game starts
 		SelectCircleCtrl.cirx = SelectCircleCtrl.ciry = 0;
-		Play.Run("title", "wait 5\npress Return\nwait 46\naxis X_1P 1 30\n");
+		Play.Run("title", "wait 5\npress Return\nwait 46\naxis X_1P 0.5 30\n");	// a stick part way over
 		Assert.Contains("position (0.87, 0.00, 0.00)", Host.Show("SelectCircle"));
 	}
 
