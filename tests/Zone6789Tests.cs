@@ -143,6 +143,28 @@ public class Zone6789Tests : IDisposable
 		Assert.True(Game_WarpJudge.goalf[49]);
 	}
 
+	// Zone 8's boss 46 holds a missile before it shoots, zone 7's boss 47 a bomb before it throws: each goes with its boss.
+	[Theory]
+	[InlineData(61, 19, 70)]
+	[InlineData(54, 18, 71)]
+	public void WhatABossHoldsGoesWhenTheBossIsRemoved(int stage, int story, int held)
+	{
+		GameTests.NewFile(stage);
+		Game_WarpJudge.enddemof[story] = true;
+		At(2, 2, 7);
+		Run("wait 31\n");
+		Game_EnemyCtrl shot = null;
+		for (int i = 0; i < 600 && shot == null; i++)
+		{
+			Steps(1);
+			shot = Enemies().FirstOrDefault(e => e != null && e.GetNum() == held && e.GetAct(1) == -1);
+		}
+		Assert.NotNull(shot);
+		Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>().DestroyEnemy(false);
+		Steps(2);
+		Assert.True(shot == null);	// destroyed
+	}
+
 	[Fact]
 	public void ZoneXLastStageIsSoraAtLevelOneUntilCleared()
 	{

@@ -804,6 +804,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		int a=0;
 		Vector2	pos;
 		
+		if(enp==null && ena[1]==-1) {	//親が消えたらお疲れ様
+			DestroyEnemy(false);
+			return;
+		}
+		
 		if(ent==0) {	//初期化
 			enlife = 1;
 			switch((int)ena[1]){

@@ -4,6 +4,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 {
     void Boss_6_Bomb() // ボム
     {
+        // 親となる敵が消えたら消滅
+        if (ena[1] == -1f && enp == null)
+        {
+            DestroyEnemy(false);
+            return;
+        }
+
         // 初期移動量・移動モードの割り当て
         if(ent == 0)
         {
