@@ -97,7 +97,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 						{
 							this.encvy = -0.1875f;
 						}
-						OffsetLift(this.encvy == -0.09375f);
+						OffsetLift(true);
 						this.envx += this.encvx; this.envy += this.encvy;
 						SHB.SpHitBG(36,
 							this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
@@ -132,7 +132,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					// 真下にしか動かない
 					this.encvy = -0.1875f;
 
-					OffsetLift(this.encvy == -0.09375f);
+					OffsetLift(this.encvy == -0.1875f);
 					this.envx += this.encvx; this.envy += this.encvy;
 					SHB.SpHitBG(this.enn,
 						this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,

@@ -1274,7 +1274,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				
 				//描画
 				enSR.sprite=Chr[0];
-				enSR.flipX=(ena[0]!=-1);
+				enSR.flipX=(encvx>0);
 				enSR.flipY=false;
 			}
 			

@@ -1216,7 +1216,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
         if(endie == false)
         {
             anit[0] = (anit[0] + 1) % 28;
-            anit[1] = (anit[0] + 1) % 16;
+            anit[1] = (anit[1] + 1) % 16;
 
             switch((int)ena[1])
             {

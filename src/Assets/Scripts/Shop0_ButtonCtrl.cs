@@ -265,7 +265,7 @@ public class Shop0_ButtonCtrl : MonoBehaviour
 						}
 						switch(anil[1])
 						{
-							case 2:
+							case 6:
 								switch (walkc % 18 / 3)
 								{
 									case 0:
@@ -284,7 +284,7 @@ public class Shop0_ButtonCtrl : MonoBehaviour
 										break;
 								}
 								break;
-							case 3:
+							case 7:
 								switch (walkc % 30 / 5)
 								{
 									case 0:

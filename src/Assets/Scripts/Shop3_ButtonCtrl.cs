@@ -264,7 +264,7 @@ public class Shop3_ButtonCtrl : MonoBehaviour
 							myTR[1].position = new Vector3(myTR[1].position.x - 0.03f, myTR[1].position.y, 0);
 						}
 						switch(anil[1]){
-							case 2:
+							case 6:
 							switch((walkc % 18) / 3){
 								case 0:
 								case 2:
@@ -286,7 +286,7 @@ public class Shop3_ButtonCtrl : MonoBehaviour
 							}
 							break;
 							
-							case 3:
+							case 7:
 							switch((walkc % 30) / 5){
 								case 0:
 								case 4:

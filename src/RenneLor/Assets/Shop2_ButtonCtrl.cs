@@ -437,7 +437,7 @@ public class Shop2_ButtonCtrl : MonoBehaviour
                                 myTR[1].position = new Vector3(myTR[1].position.x - 0.03f, myTR[1].position.y, 0f);
                             }
                             switch (anil[1]) {
-                                case 2:
+                                case 6:
                                     i = (walkc % (9*2)) / 3;
                                     switch (i) {
                                         case 0:
@@ -456,7 +456,7 @@ public class Shop2_ButtonCtrl : MonoBehaviour
                                             break;
                                     }
                                     break;
-                                case 3:
+                                case 7:
                                     i = (walkc % (15*2)) / 5;
                                     switch (i) {
                                         case 0:

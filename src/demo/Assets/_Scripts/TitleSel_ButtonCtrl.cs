@@ -126,6 +126,12 @@ public class TitleSel_ButtonCtrl : MonoBehaviour {
                                 break;
                             }
                         }
+                        for(i=0;i<menun[2];i++){
+                            if(kkn == Title_ButtonCtrl.keyconf[menun[1],i]){
+                                kkn = -1;
+                                break;
+                            }
+                        }
                         if(kkn == -1){
                             soundM.sePlay(4,0.375f*Title_ButtonCtrl.sevol);
                         }else{
