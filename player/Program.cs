@@ -31,7 +31,14 @@ public static class Player
 		{
 			Host.Load(scene);
 			string line;
-			while ((line = input.ReadLine()) != null) Command(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries));
+			while ((line = input.ReadLine()) != null)
+			{
+				try { Command(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+				catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is OverflowException)
+				{
+					Host.Print("bad command " + line.Trim() + ": " + e.Message);
+				}
+			}
 		}
 		catch (InvalidOperationException e)
 		{
@@ -46,6 +53,7 @@ public static class Player
 		if (w.Length == 0) return;
 		// The frame count: w[i] if given, else 1.
 		int Count(int i) => w.Length > i ? int.Parse(w[i]) : 1;
+		int n;
 		switch (w[0])
 		{
 			case "wait":
@@ -53,29 +61,33 @@ public static class Player
 				break;
 			case "press":
 				var key = Enum.Parse<KeyCode>(w[1], true);
+				n = Count(2);
 				Host.Hold(key);
-				Frames(Count(2));
+				Frames(n);
 				Host.Release(key);
 				break;
 			case "click":
 				var at = Target(w[1]);
 				if (at == null) { Host.Print("nothing to click at " + w[1]); break; }
 				int button = w.Length > 3 ? int.Parse(w[3]) : 0;
+				n = Count(2);
 				Host.Point(at.Value);
 				Host.Mouse(button, true);
-				Frames(Count(2));
+				Frames(n);
 				Host.Mouse(button, false);
 				break;
 			case "touch":
 				var on = Target(w[1]);
 				if (on == null) { Host.Print("nothing to touch at " + w[1]); break; }
+				n = Count(2);
 				Host.Touch(on);
-				Frames(Count(2));
+				Frames(n);
 				Host.Touch(null);
 				break;
 			case "axis":
+				n = Count(3);
 				Host.Axis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture));
-				Frames(Count(3));
+				Frames(n);
 				Host.Axis(w[1], 0);
 				break;
 			case "show":
