@@ -16,21 +16,21 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			}
 			ena[0] = 0.0f;
 			// 向き反転リセット
-			this.enSR.flipX = false;
+			enSR.flipX = false;
 		}
 
 		envx = 0.0f; envy = 0.0f;
 		// 画像
-		switch (this.enn)
+		switch (enn)
 		{
 			case 34:
-				if (this.enp != null && this.enp.GetComponent<Game_MyCtrl>().GetJump() == 1)
+				if (enp != null && enp.GetComponent<Game_MyCtrl>().GetJump() == 1)
 				{
-					this.anic = 1;
+					anic = 1;
 				}
 				else
 				{
-					this.anic = 0;
+					anic = 0;
 				}
 				break;
 			case 36: // プードル
@@ -39,109 +39,109 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				switch (anit[0] / 2)
 				{
 					case 0:
-						this.anic = 0;
+						anic = 0;
 						break;
 					case 2:
-						this.anic = 2;
+						anic = 2;
 						break;
 					default:
-						this.anic = 1;
+						anic = 1;
 						break;
 				}
 				break;
 			default:
-				this.anic = 0;
+				anic = 0;
 				break;
 		}
-		this.enSR.sprite = this.Chr[this.anic];
-		this.enSR.flipY = false;
+		enSR.sprite = Chr[anic];
+		enSR.flipY = false;
 
 		// プレイヤーの上
-		if (this.enp == null)
+		if (enp == null)
 		{
-			this.enSR.sortingOrder = 199;
-			this.px = 0.0f; this.py = 0.0f; this.w = 20.0f; this.h = 24.0f;
-			this.enBC.offset = new Vector2(px, py);
-			this.enBC.size = new Vector2(w, h);
-			this.enhitb = true;
-			switch (this.enn)
+			enSR.sortingOrder = 199;
+			px = 0.0f; py = 0.0f; w = 20.0f; h = 24.0f;
+			enBC.offset = new Vector2(px, py);
+			enBC.size = new Vector2(w, h);
+			enhitb = true;
+			switch (enn)
 			{
 				case 33:
 				case 34:
-					this.encvy -= 0.1875f;
-					if (this.encvy < -4.5f)
+					encvy -= 0.1875f;
+					if (encvy < -4.5f)
 					{
-						this.encvy = -4.5f;
+						encvy = -4.5f;
 					}
-					OffsetLift(this.encvy == -0.1875f);
-					this.envx += this.encvx; this.envy += this.encvy;
-					SHB.SpHitBG(this.enn,
-						this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-						this.enlift, this.enbv,
-						this.px, this.py, this.w, this.h,
-						this.bghx, this.bghy);
-					this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-					this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-					this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+					OffsetLift(encvy == -0.1875f);
+					envx += encvx; envy += encvy;
+					SHB.SpHitBG(enn,
+						enx, eny, envx, envy, encvx, encvy,
+						enlift, enbv,
+						px, py, w, h,
+						bghx, bghy);
+					enx = SHB.ret_x; eny = SHB.ret_y;
+					encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+					enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 					break;
 				// FIRE
 				case 35:
-					if (this.eny + this.py <= Game_StageInit.lakeh && Game_StageInit.lakeh >= 0)
+					if (eny + py <= Game_StageInit.lakeh && Game_StageInit.lakeh >= 0)
 					{
 						// 溶岩50%深くまでは浮力あり
 						if (Game_StageInit.lakeh < 1536 * 2)
 						{
-							this.encvy = 0;
+							encvy = 0;
 						}
 						else
 						{
-							this.encvy = -0.1875f;
+							encvy = -0.1875f;
 						}
 						OffsetLift(true);
-						this.envx += this.encvx; this.envy += this.encvy;
+						envx += encvx; envy += encvy;
 						SHB.SpHitBG(36,
-							this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-							this.enlift, this.enbv,
-							this.px, this.py, this.w, this.h,
-							this.bghx, this.bghy);
-						this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-						this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-						this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+							enx, eny, envx, envy, encvx, encvy,
+							enlift, enbv,
+							px, py, w, h,
+							bghx, bghy);
+						enx = SHB.ret_x; eny = SHB.ret_y;
+						encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+						enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 					}
 					else
 					{
-						this.encvy -= 0.1875f;
-						if (this.encvy < -4.5f)
+						encvy -= 0.1875f;
+						if (encvy < -4.5f)
 						{
-							this.encvy = -4.5f;
+							encvy = -4.5f;
 						}
-						OffsetLift(this.encvy == -0.1875f);
-						this.envx += this.encvx; this.envy += this.encvy;
+						OffsetLift(encvy == -0.1875f);
+						envx += encvx; envy += encvy;
 						SHB.SpHitBG(33,
-							this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-							this.enlift, this.enbv,
-							this.px, this.py, this.w, this.h,
-							this.bghx, this.bghy);
-						this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-						this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-						this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+							enx, eny, envx, envy, encvx, encvy,
+							enlift, enbv,
+							px, py, w, h,
+							bghx, bghy);
+						enx = SHB.ret_x; eny = SHB.ret_y;
+						encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+						enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 					}
 					break;
 				// プードル
 				case 36:
 					// 真下にしか動かない
-					this.encvy = -0.1875f;
+					encvy = -0.1875f;
 
-					OffsetLift(this.encvy == -0.1875f);
-					this.envx += this.encvx; this.envy += this.encvy;
-					SHB.SpHitBG(this.enn,
-						this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-						this.enlift, this.enbv,
-						this.px, this.py, this.w, this.h,
-						this.bghx, this.bghy);
-					this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-					this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-					this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+					OffsetLift(encvy == -0.1875f);
+					envx += encvx; envy += encvy;
+					SHB.SpHitBG(enn,
+						enx, eny, envx, envy, encvx, encvy,
+						enlift, enbv,
+						px, py, w, h,
+						bghx, bghy);
+					enx = SHB.ret_x; eny = SHB.ret_y;
+					encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+					enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 					break;
 				default:
 					break;
@@ -150,26 +150,26 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		// プレイヤーにくっついて動く
 		else
 		{
-			this.enSR.sortingOrder = 203;
-			this.px = 0.0f; this.py = 0.0f; this.w = 30.0f; this.h = 34.0f;
-			this.enBC.offset = new Vector2(px, py);
-			this.enBC.size = new Vector2(w, h);
-			this.enhitb = false;
-			this.encvx = 0.0f; this.encvy = 0.09375f;
-			this.enSR.flipX = this.enp.GetComponent<Game_MyCtrl>().GetHoko() == -1;
+			enSR.sortingOrder = 203;
+			px = 0.0f; py = 0.0f; w = 30.0f; h = 34.0f;
+			enBC.offset = new Vector2(px, py);
+			enBC.size = new Vector2(w, h);
+			enhitb = false;
+			encvx = 0.0f; encvy = 0.09375f;
+			enSR.flipX = enp.GetComponent<Game_MyCtrl>().GetHoko() == -1;
 			// 攻撃IDをプレイヤーと一緒に
-			this.ena[0] = this.enp.GetComponent<Game_MyCtrl>().GetAttackID();
-			Vector2 pos = this.enp.GetComponent<Game_MyCtrl>().GetPos();
+			ena[0] = enp.GetComponent<Game_MyCtrl>().GetAttackID();
+			Vector2 pos = enp.GetComponent<Game_MyCtrl>().GetPos();
 			// 太郎は乗りにくい
-			if (Game_WarpJudge.mychara[this.enp.GetComponent<Game_MyCtrl>().GetID()] == 1)
+			if (Game_WarpJudge.mychara[enp.GetComponent<Game_MyCtrl>().GetID()] == 1)
 			{
-				this.enx = pos.x; this.eny = pos.y - 10;
+				enx = pos.x; eny = pos.y - 10;
 			}
 			else
 			{
-				this.enx = pos.x; this.eny = pos.y - 8;
+				enx = pos.x; eny = pos.y - 8;
 			}
-			this.enlift = null; this.enbv = false;
+			enlift = null; enbv = false;
 		}
 	}
 
@@ -180,19 +180,19 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		if (ent == 0)
 		{
 			// 0ブロック：大砲から射出
-			if (this.ena[1] == 20.0f)
+			if (ena[1] == 20.0f)
 			{
-				this.encvx = 0.0f; this.encvy = 0.0f;
-				this.ena[1] = 1.0f;
+				encvx = 0.0f; encvy = 0.0f;
+				ena[1] = 1.0f;
 			}
 			else
 			{
-				this.encvx = this.ena[1]; this.encvy = 2.296875f;
-				this.ena[1] = 0.0f;
+				encvx = ena[1]; encvy = 2.296875f;
+				ena[1] = 0.0f;
 			}
 			// 向き反転リセット
-			this.enSR.flipX = false;
-			this.enSR.flipY = false;
+			enSR.flipX = false;
+			enSR.flipY = false;
 		}
 
 		envx = 0.0f; envy = 0.0f;
@@ -211,10 +211,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			anit[0] = (anit[0] + 1) % (2 * 4);
 			anic = anit[0] / 4;
 		}
-		this.enSR.sprite = this.Chr[anic];
+		enSR.sprite = Chr[anic];
 
 		// 射出時以外
-		if (this.ena[1] == 0.0f)
+		if (ena[1] == 0.0f)
 		{
 			if (encvy == 0.0f)
 			{
@@ -222,34 +222,34 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				encvx = 0.0f;
 			}
 			// センターまで湖
-			if (this.eny + this.py <= Game_StageInit.lakeh && Game_StageInit.lakeh >= 0)
+			if (eny + py <= Game_StageInit.lakeh && Game_StageInit.lakeh >= 0)
 			{
-				this.encvy -= 0.09375f;
-				if (this.encvy < -4.5f)
+				encvy -= 0.09375f;
+				if (encvy < -4.5f)
 				{
-					this.encvy = -4.5f;
+					encvy = -4.5f;
 				}
-				OffsetLift(this.encvy == -0.09375f);
-				this.envx += this.encvx / 2.0f; this.envy += this.encvy / 2.0f;
+				OffsetLift(encvy == -0.09375f);
+				envx += encvx / 2.0f; envy += encvy / 2.0f;
 			}
 			else
 			{
-				this.encvy -= 0.1875f;
-				if (this.encvy < -4.5f)
+				encvy -= 0.1875f;
+				if (encvy < -4.5f)
 				{
-					this.encvy = -4.5f;
+					encvy = -4.5f;
 				}
-				OffsetLift(this.encvy == -0.1875f);
-				this.envx += this.encvx; this.envy += this.encvy;
+				OffsetLift(encvy == -0.1875f);
+				envx += encvx; envy += encvy;
 			}
-			SHB.SpHitBG(this.enn,
-				this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-				this.enlift, this.enbv,
-				this.px, this.py, this.w, this.h,
-				this.bghx, this.bghy);
-			this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-			this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-			this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+			SHB.SpHitBG(enn,
+				enx, eny, envx, envy, encvx, encvy,
+				enlift, enbv,
+				px, py, w, h,
+				bghx, bghy);
+			enx = SHB.ret_x; eny = SHB.ret_y;
+			encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+			enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 		}
 	}
 
@@ -259,34 +259,34 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		// 設置時
 		if (ent == 0)
 		{
-			this.enlife = 5;
+			enlife = 5;
 		}
 
 		envx = 0.0f; envy = 0.0f;
 		// 扉画像
-		switch ((int)this.ena[1])
+		switch ((int)ena[1])
 		{
 			case 0:
-				this.anic = 4;
+				anic = 4;
 				break;
 			case 1: // チェックポイント
-				this.anic = 5;
+				anic = 5;
 				break;
 			case 2:
-				this.anic = Mathf.Max(((int)this.ena[2] - 11) / 5, 0);
+				anic = Mathf.Max(((int)ena[2] - 11) / 5, 0);
 				break;
 		}
-		this.enSR.sprite = this.Chr[this.anic];
+		enSR.sprite = Chr[anic];
 
-		if (this.ena[1] == 2.0f)
+		if (ena[1] == 2.0f)
 		{
-			this.ena[2]--;
-			if (this.ena[2] <= 0.0f)
+			ena[2]--;
+			if (ena[2] <= 0.0f)
 			{
 				Game_WarpJudge.warpp = new int[] {
-					Game_StageInit.fldwp[(int)this.ena[0], 0],
-					Game_StageInit.fldwp[(int)this.ena[0], 1],
-					Game_StageInit.fldwp[(int)this.ena[0], 2]
+					Game_StageInit.fldwp[(int)ena[0], 0],
+					Game_StageInit.fldwp[(int)ena[0], 1],
+					Game_StageInit.fldwp[(int)ena[0], 2]
 				};
 				Game_WarpJudge.gamef = 2;
 				FadeChange.isFadeOut = true;
@@ -299,7 +299,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 	{
 		if (ent == 0)
 		{
-			this.enSR.sprite = this.Chr[0];
+			enSR.sprite = Chr[0];
 		}
 
 		envx = 0.0f; envy = 0.0f;
@@ -310,19 +310,19 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 	{
 		envx = 0.0f; envy = 0.0f;
 		// 旗ブロック画像
-		this.anic = (int)this.ena[1];
-		this.enSR.sprite = this.Chr[this.anic];
+		anic = (int)ena[1];
+		enSR.sprite = Chr[anic];
 
-		if (this.ena[1] != 0) // 旗が揺れている
+		if (ena[1] != 0) // 旗が揺れている
 		{
-			this.ena[2]--;
-			if (this.ena[2] <= 0) // 旗が終わり
+			ena[2]--;
+			if (ena[2] <= 0) // 旗が終わり
 			{
-				this.soundM.bgmPlay(19, 0.25f * Title_ButtonCtrl.bgmvol);
+				soundM.bgmPlay(19, 0.25f * Title_ButtonCtrl.bgmvol);
 				Game_WarpJudge.gamef = 3;
 				Game_WarpJudge.clearc = 265;
 				// 旗が左
-				Game_WarpJudge.clearrf = this.ena[0] == 0 ? false : true;
+				Game_WarpJudge.clearrf = ena[0] == 0 ? false : true;
 			}
 		}
 	}
@@ -341,7 +341,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				enlife = 32;
 			}
-			bgWJ.OnBoss(this.gameObject, enlife, enlife);
+			bgWJ.OnBoss(gameObject, enlife, enlife);
 			ena[1] = 0.0f; ena[2] = 31.0f;
 			encvx = 0.0f; encvy = 0.0f;
 		}
@@ -378,24 +378,24 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					}
 					break;
 			}
-			enSR.sprite = this.Chr[anic];
+			enSR.sprite = Chr[anic];
 			if (encvx == 0.0f)
 			{
-				enSR.flipX = Mathf.Sign(myMC.GetPos().x - this.enx) == -1.0f;
+				enSR.flipX = Mathf.Sign(myMC.GetPos().x - enx) == -1.0f;
 			}
 			else
 			{
-				this.enSR.flipX = encvx < 0.0f;
+				enSR.flipX = encvx < 0.0f;
 			}
-			this.enSR.flipY = false;
+			enSR.flipY = false;
 		}
 		// やられた画像
 		else
 		{
 			anic = 7;
-			enSR.sprite = this.Chr[anic];
-			this.enSR.flipX = encvx >= 0.0f;
-			this.enSR.flipY = false;
+			enSR.sprite = Chr[anic];
+			enSR.flipX = encvx >= 0.0f;
+			enSR.flipY = false;
 		}
 
 		if (!endie)
@@ -404,7 +404,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				case 0: // 飛ぶまで
 				case 1:
-					if (this.encvy == 0.0f)
+					if (encvy == 0.0f)
 					{
 						ena[2]--;
 						encvx = 0.0f;
@@ -413,13 +413,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 							if (ena[1] == 0)
 							{
 								soundM.sePlay(26, 0.375f * Title_ButtonCtrl.sevol);
-								encvx = Mathf.Sign(myMC.GetPos().x - this.enx) * 1.25f;
+								encvx = Mathf.Sign(myMC.GetPos().x - enx) * 1.25f;
 								encvy = 5.71875f;
 							}
 							else
 							{
 								soundM.sePlay(26, 0.375f * Title_ButtonCtrl.sevol);
-								encvx = (myMC.GetPos().x - this.enx - Mathf.Sign(myMC.GetPos().x - this.enx) * 60.0f) / 21.0f;
+								encvx = (myMC.GetPos().x - enx - Mathf.Sign(myMC.GetPos().x - enx) * 60.0f) / 21.0f;
 								encvy = 1.96875f;
 							}
 						}
@@ -434,8 +434,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 							{
 								// 液
 								ena[1] = 2.0f; ena[2] = 56.0f;
-								this.enpEB.EnemyBorn(-1, 66, this.enx, this.eny,
-									this.gameObject, new float[] { -1.0f, 0.0f, 0.0f });
+								enpEB.EnemyBorn(-1, 66, enx, eny,
+									gameObject, new float[] { -1.0f, 0.0f, 0.0f });
 							}
 						}
 					}
@@ -445,9 +445,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					if (ena[2] == 44)
 					{
 						soundM.sePlay(38, 0.375f * Title_ButtonCtrl.sevol);
-						this.enpEB.EnemyBorn(-1, 66,
-							this.enx + 10 * Mathf.Sign(myMC.GetPos().x - this.enx), this.eny - 4,
-							this.gameObject, new float[] { 0.0f, (-Mathf.Sign(myMC.GetPos().x - this.enx) + 1) * 12.0f, 5.25f });
+						enpEB.EnemyBorn(-1, 66,
+							enx + 10 * Mathf.Sign(myMC.GetPos().x - enx), eny - 4,
+							gameObject, new float[] { 0.0f, (-Mathf.Sign(myMC.GetPos().x - enx) + 1) * 12.0f, 5.25f });
 					}
 					if (ena[2] <= 0)
 					{
@@ -460,16 +460,16 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				encvy = -3.375f;
 			}
-			OffsetLift(this.encvy == -0.1875f);
-			this.envx += this.encvx; this.envy += this.encvy;
-			SHB.SpHitBG(this.enn,
-				this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-				this.enlift, this.enbv,
-				this.px, this.py, this.w, this.h,
-				this.bghx, this.bghy);
-			this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-			this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-			this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+			OffsetLift(encvy == -0.1875f);
+			envx += encvx; envy += encvy;
+			SHB.SpHitBG(enn,
+				enx, eny, envx, envy, encvx, encvy,
+				enlift, enbv,
+				px, py, w, h,
+				bghx, bghy);
+			enx = SHB.ret_x; eny = SHB.ret_y;
+			encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+			enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 		}
 		// やられたら湖に消えていく
 		else
@@ -491,7 +491,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				enlife = 32;
 			}
-			bgWJ.OnBoss(this.gameObject, enlife, enlife);
+			bgWJ.OnBoss(gameObject, enlife, enlife);
 			// ジャンプ攻撃
 			ena[1] = 0.0f; ena[2] = 91.0f;
 			encvx = 0.0f; encvy = 0.0f;
@@ -536,24 +536,24 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					}
 					break;
 			}
-			enSR.sprite = this.Chr[anic];
+			enSR.sprite = Chr[anic];
 			if (encvx == 0.0f)
 			{
-				enSR.flipX = Mathf.Sign(myMC.GetPos().x - this.enx) == -1.0f;
+				enSR.flipX = Mathf.Sign(myMC.GetPos().x - enx) == -1.0f;
 			}
 			else
 			{
-				this.enSR.flipX = encvx < 0.0f;
+				enSR.flipX = encvx < 0.0f;
 			}
-			this.enSR.flipY = false;
+			enSR.flipY = false;
 		}
 		// やられた画像
 		else
 		{
 			anic = 7;
-			enSR.sprite = this.Chr[anic];
-			this.enSR.flipX = encvx >= 0.0f;
-			this.enSR.flipY = false;
+			enSR.sprite = Chr[anic];
+			enSR.flipX = encvx >= 0.0f;
+			enSR.flipY = false;
 		}
 
 		if (!endie)
@@ -561,7 +561,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			switch ((int)ena[1])
 			{
 				case 0: // ジャンプ
-					if (this.encvy == 0.0f)
+					if (encvy == 0.0f)
 					{
 						ena[2]--;
 						encvx = 0.0f;
@@ -569,14 +569,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 						{
 							soundM.sePlay(26, 0.375f * Title_ButtonCtrl.sevol);
 							// 普通のジャンプ
-							encvx = Mathf.Sign(myMC.GetPos().x - this.enx) * 3.0f;
+							encvx = Mathf.Sign(myMC.GetPos().x - enx) * 3.0f;
 							encvy = 1.96875f;
 						}
 						else if (ena[2] % 30 == 1)
 						{
 							soundM.sePlay(26, 0.375f * Title_ButtonCtrl.sevol);
 							// 大きくジャンプ
-							encvx = Mathf.Sign(myMC.GetPos().x - this.enx) * 0.75f;
+							encvx = Mathf.Sign(myMC.GetPos().x - enx) * 0.75f;
 							encvy = 5.71875f;
 						}
 						if (ena[2] <= 0)
@@ -587,7 +587,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					}
 					break;
 				case 1: // 斜めジャンプ
-					if (this.encvy == 0.0f)
+					if (encvy == 0.0f)
 					{
 						ena[2]--;
 						if (ena[2] == 31)
@@ -607,17 +607,17 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 						// 着地で攻撃
 						for (int i = 0; i < 4; i++)
 						{
-							if (Mathf.Sign(myMC.GetPos().x - this.enx) == 1.0f
+							if (Mathf.Sign(myMC.GetPos().x - enx) == 1.0f
 								&& i == 3)
 							{
 								continue;
 							}
-							else if (Mathf.Sign(myMC.GetPos().x - this.enx) == -1.0f
+							else if (Mathf.Sign(myMC.GetPos().x - enx) == -1.0f
 								&& i == 2)
 							{
 								continue;
 							}
-							this.enpEB.EnemyBorn(-1, 67, this.enx, this.eny - 4,
+							enpEB.EnemyBorn(-1, 67, enx, eny - 4,
 								null, new float[] { (float)(i * 12 + 6), 3.5f });
 						}
 					}
@@ -628,16 +628,16 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				encvy = -3.375f;
 			}
-			OffsetLift(this.encvy == -0.1875f);
-			this.envx += this.encvx; this.envy += this.encvy;
-			SHB.SpHitBG(this.enn,
-				this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-				this.enlift, this.enbv,
-				this.px, this.py, this.w, this.h,
-				this.bghx, this.bghy);
-			this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-			this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-			this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+			OffsetLift(encvy == -0.1875f);
+			envx += encvx; envy += encvy;
+			SHB.SpHitBG(enn,
+				enx, eny, envx, envy, encvx, encvy,
+				enlift, enbv,
+				px, py, w, h,
+				bghx, bghy);
+			enx = SHB.ret_x; eny = SHB.ret_y;
+			encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+			enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 		}
 		// やられたら湖に消えていく
 		else
@@ -659,7 +659,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				enlife = 32;
 			}
-			bgWJ.OnBoss(this.gameObject, enlife, enlife);
+			bgWJ.OnBoss(gameObject, enlife, enlife);
 			ena[1] = 0.0f; ena[2] = 46.0f;
 			encvx = 0.0f; encvy = 0.0f;
 		}
@@ -705,24 +705,24 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					}
 					break;
 			}
-			enSR.sprite = this.Chr[anic];
+			enSR.sprite = Chr[anic];
 			if (encvx == 0.0f)
 			{
-				enSR.flipX = Mathf.Sign(myMC.GetPos().x - this.enx) == -1.0f;
+				enSR.flipX = Mathf.Sign(myMC.GetPos().x - enx) == -1.0f;
 			}
 			else
 			{
-				this.enSR.flipX = encvx < 0.0f;
+				enSR.flipX = encvx < 0.0f;
 			}
-			this.enSR.flipY = false;
+			enSR.flipY = false;
 		}
 		// やられた画像
 		else
 		{
 			anic = 9;
-			enSR.sprite = this.Chr[anic];
-			this.enSR.flipX = encvx >= 0.0f;
-			this.enSR.flipY = false;
+			enSR.sprite = Chr[anic];
+			enSR.flipX = encvx >= 0.0f;
+			enSR.flipY = false;
 		}
 
 		if (!endie)
@@ -730,14 +730,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			switch ((int)ena[1])
 			{
 				case 0: // クリまで羽ばたき
-					if (this.encvy == 0.0f)
+					if (encvy == 0.0f)
 					{
 						ena[2]--;
 						encvx = 0.0f;
 						if (ena[2] % 15 == 1)
 						{
 							soundM.sePlay(31, 0.375f * Title_ButtonCtrl.sevol);
-							encvx = Mathf.Sign(myMC.GetPos().x - this.enx) * 1.75f;
+							encvx = Mathf.Sign(myMC.GetPos().x - enx) * 1.75f;
 							if (ena[2] == 1)
 							{
 								encvy = 8.578125f;
@@ -759,8 +759,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 							{
 								ena[1] = 2.0f; ena[2] = 56.0f;
 								// コウモリ
-								this.enpEB.EnemyBorn(-1, 66, this.enx, this.eny,
-									this.gameObject, new float[] { -1.0f, 0.0f, 0.0f });
+								enpEB.EnemyBorn(-1, 66, enx, eny,
+									gameObject, new float[] { -1.0f, 0.0f, 0.0f });
 							}
 						}
 					}
@@ -770,13 +770,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					if (ena[2] == 1)
 					{
 						soundM.sePlay(30, 0.375f * Title_ButtonCtrl.sevol);
-						encvx = Mathf.Sign(myMC.GetPos().x - this.enx) * 4.75f;
+						encvx = Mathf.Sign(myMC.GetPos().x - enx) * 4.75f;
 					}
 					if (ena[2] <= 0 && encvx == 0.0f)
 					{
 						ena[1] = 2.0f; ena[2] = 56.0f;
-						this.enpEB.EnemyBorn(-1, 28, this.enx, this.eny,
-							this.gameObject, new float[] { 2.0f, -1.0f });
+						enpEB.EnemyBorn(-1, 28, enx, eny,
+							gameObject, new float[] { 2.0f, -1.0f });
 					}
 					break;
 				case 2: // クリから羽ばたき
@@ -784,9 +784,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					if (ena[2] == 44)
 					{
 						soundM.sePlay(29, 0.375f * Title_ButtonCtrl.sevol);
-						this.enpEB.EnemyBorn(-1, 28,
-							this.enx + 10 * Mathf.Sign(myMC.GetPos().x - this.enx), this.eny + 4,
-							null, new float[] { Mathf.Sign(myMC.GetPos().x - this.enx) * 2.0f, 1.0f });
+						enpEB.EnemyBorn(-1, 28,
+							enx + 10 * Mathf.Sign(myMC.GetPos().x - enx), eny + 4,
+							null, new float[] { Mathf.Sign(myMC.GetPos().x - enx) * 2.0f, 1.0f });
 					}
 					if (ena[2] <= 0)
 					{
@@ -799,29 +799,29 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				encvy = -1.6875f * 3.0f;
 			}
-			OffsetLift(this.encvy == -0.09375f * 3.0f);
-			this.envx += this.encvx; this.envy += this.encvy;
+			OffsetLift(encvy == -0.09375f * 3.0f);
+			envx += encvx; envy += encvy;
 			if (ena[1] == 1.0f)
 			{
-				SHB.SpHitBG(this.enn + 100,
-					this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-					this.enlift, this.enbv,
-					this.px, this.py, this.w, this.h,
-					this.bghx, this.bghy);
-				this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-				this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-				this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+				SHB.SpHitBG(enn + 100,
+					enx, eny, envx, envy, encvx, encvy,
+					enlift, enbv,
+					px, py, w, h,
+					bghx, bghy);
+				enx = SHB.ret_x; eny = SHB.ret_y;
+				encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+				enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 			}
 			else
 			{
-				SHB.SpHitBG(this.enn,
-					this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-					this.enlift, this.enbv,
-					this.px, this.py, this.w, this.h,
-					this.bghx, this.bghy);
-				this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-				this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-				this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+				SHB.SpHitBG(enn,
+					enx, eny, envx, envy, encvx, encvy,
+					enlift, enbv,
+					px, py, w, h,
+					bghx, bghy);
+				enx = SHB.ret_x; eny = SHB.ret_y;
+				encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+				enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 			}
 		}
 		// やられたら湖に消えていく
@@ -844,7 +844,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				enlife = 32;
 			}
-			bgWJ.OnBoss(this.gameObject, enlife, enlife);
+			bgWJ.OnBoss(gameObject, enlife, enlife);
 			ena[1] = 0.0f; ena[2] = 16.0f;
 			encvx = 0.0f; encvy = 0.0f;
 		}
@@ -920,24 +920,24 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					}
 					break;
 			}
-			enSR.sprite = this.Chr[anic];
+			enSR.sprite = Chr[anic];
 			if (encvx == 0.0f)
 			{
-				enSR.flipX = Mathf.Sign(myMC.GetPos().x - this.enx) == -1.0f;
+				enSR.flipX = Mathf.Sign(myMC.GetPos().x - enx) == -1.0f;
 			}
 			else
 			{
-				this.enSR.flipX = encvx < 0.0f;
+				enSR.flipX = encvx < 0.0f;
 			}
-			this.enSR.flipY = false;
+			enSR.flipY = false;
 		}
 		// やられた画像
 		else
 		{
 			anic = 7;
-			enSR.sprite = this.Chr[anic];
-			this.enSR.flipX = encvx >= 0.0f;
-			this.enSR.flipY = false;
+			enSR.sprite = Chr[anic];
+			enSR.flipX = encvx >= 0.0f;
+			enSR.flipY = false;
 		}
 
 		if (!endie)
@@ -958,21 +958,21 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					{
 						enhitb = false;
 					}
-					else if (this.eny <= -120.0f)
+					else if (eny <= -120.0f)
 					{
 						soundM.sePlay(26, 0.375f * Title_ButtonCtrl.sevol);
 						// 上に上昇中へ
 						ena[1] = 1.0f; ena[2] = 0;
 						if (Random.Range(0, 2) == 0)
 						{
-							this.enx = myMC.GetPos().x - 96.0f;
+							enx = myMC.GetPos().x - 96.0f;
 						}
 						else
 						{
-							this.enx = myMC.GetPos().x + 96.0f;
+							enx = myMC.GetPos().x + 96.0f;
 						}
-						this.enx = Mathf.Min(Mathf.Max(48, this.enx), 360.0f);
-						this.eny = -120.0f;
+						enx = Mathf.Min(Mathf.Max(48, enx), 360.0f);
+						eny = -120.0f;
 						encvy = 8.53125f;
 					}
 					break;
@@ -993,8 +993,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 						|| ena[2] == 44)
 					{
 						soundM.sePlay(40, 0.375f * Title_ButtonCtrl.sevol);
-						this.enpEB.EnemyBorn(-1, 68,
-							this.enx + 10 * Mathf.Sign(myMC.GetPos().x - this.enx), this.eny + 14,
+						enpEB.EnemyBorn(-1, 68,
+							enx + 10 * Mathf.Sign(myMC.GetPos().x - enx), eny + 14,
 							null, new float[] { 1.0f, 16.0f / 24.0f * 6.0f });
 					}
 					if (ena[2] <= 0)
@@ -1004,7 +1004,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					}
 					break;
 				case 3: // ジャンプまで
-					if (this.encvy == 0.0f)
+					if (encvy == 0.0f)
 					{
 						ena[2]--;
 						encvx = 0.0f;
@@ -1012,7 +1012,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 						{
 							soundM.sePlay(26, 0.375f * Title_ButtonCtrl.sevol);
 							// 普通のジャンプ
-							encvx = Mathf.Sign(myMC.GetPos().x - this.enx) * 0.75f;
+							encvx = Mathf.Sign(myMC.GetPos().x - enx) * 0.75f;
 							encvy = 2.90625f;
 						}
 						if (ena[2] <= 0)
@@ -1028,9 +1028,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					if (ena[2] == 44)
 					{
 						soundM.sePlay(40, 0.375f * Title_ButtonCtrl.sevol);
-						this.enpEB.EnemyBorn(-1, 63,
-							this.enx + 10 * Mathf.Sign(myMC.GetPos().x - this.enx), this.eny + 14,
-							null, new float[] { 1.0f, (-Mathf.Sign(myMC.GetPos().x - this.enx) + 1.0f) * 12.0f, 6.0f });
+						enpEB.EnemyBorn(-1, 63,
+							enx + 10 * Mathf.Sign(myMC.GetPos().x - enx), eny + 14,
+							null, new float[] { 1.0f, (-Mathf.Sign(myMC.GetPos().x - enx) + 1.0f) * 12.0f, 6.0f });
 					}
 					if (ena[2] <= 0)
 					{
@@ -1044,23 +1044,23 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				encvy = -3.375f;
 			}
-			if (this.enhitb)
+			if (enhitb)
 			{
-				OffsetLift(this.encvy == -0.1875f);
-				this.envx += this.encvx; this.envy += this.encvy;
-				SHB.SpHitBG(this.enn,
-					this.enx, this.eny, this.envx, this.envy, this.encvx, this.encvy,
-					this.enlift, this.enbv,
-					this.px, this.py, this.w, this.h,
-					this.bghx, this.bghy);
-				this.enx = SHB.ret_x; this.eny = SHB.ret_y;
-				this.encvx = SHB.ret_cvx; this.encvy = SHB.ret_cvy;
-				this.enlift = SHB.ret_lift; this.enbv = SHB.ret_bv;
+				OffsetLift(encvy == -0.1875f);
+				envx += encvx; envy += encvy;
+				SHB.SpHitBG(enn,
+					enx, eny, envx, envy, encvx, encvy,
+					enlift, enbv,
+					px, py, w, h,
+					bghx, bghy);
+				enx = SHB.ret_x; eny = SHB.ret_y;
+				encvx = SHB.ret_cvx; encvy = SHB.ret_cvy;
+				enlift = SHB.ret_lift; enbv = SHB.ret_bv;
 			}
 			else
 			{
-				this.envx += this.encvx; this.envy += this.encvy;
-				this.enx += this.envx; this.eny += this.envy;
+				envx += encvx; envy += encvy;
+				enx += envx; eny += envy;
 			}
 		}
 		// やられたら湖に消えていく
@@ -1086,7 +1086,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				enlife = 32;
 			}
-			bgWJ.OnBoss(this.gameObject, enlife, enlife);
+			bgWJ.OnBoss(gameObject, enlife, enlife);
 			ena[1] = 0.0f; ena[2] = 121.0f;
 			encvx = 0.0f; encvy = 0.0f;
 		}
@@ -1096,7 +1096,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		if (!endie)
 		{
 			// 泡頻度
-			this.anit[0]--;
+			anit[0]--;
 			if (anit[0] < 0)
 			{
 				anit[0] = Random.Range(180, 300);
@@ -1139,32 +1139,32 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					anic = 5;
 					break;
 			}
-			enSR.sprite = this.Chr[anic];
+			enSR.sprite = Chr[anic];
 			if (ena[1] == 3.0f)
 			{
-				this.enSR.flipX = true;
+				enSR.flipX = true;
 			}
 			else if (ena[1] == 4.0f)
 			{
-				this.enSR.flipX = false;
+				enSR.flipX = false;
 			}
 			else if (encvx == 0.0f)
 			{
-				enSR.flipX = Mathf.Sign(myMC.GetPos().x - this.enx) == -1.0f;
+				enSR.flipX = Mathf.Sign(myMC.GetPos().x - enx) == -1.0f;
 			}
 			else
 			{
-				this.enSR.flipX = encvx < 0.0f;
+				enSR.flipX = encvx < 0.0f;
 			}
-			this.enSR.flipY = false;
+			enSR.flipY = false;
 		}
 		// やられた画像
 		else
 		{
 			anic = 6;
-			enSR.sprite = this.Chr[anic];
-			this.enSR.flipX = encvx >= 0.0f;
-			this.enSR.flipY = false;
+			enSR.sprite = Chr[anic];
+			enSR.flipX = encvx >= 0.0f;
+			enSR.flipY = false;
 		}
 
 		if (!endie)
@@ -1175,10 +1175,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					ena[2]--;
 
 					// 横から狙う
-					if (Mathf.Abs(myMC.GetPos().x - this.enx) >= 24)
+					if (Mathf.Abs(myMC.GetPos().x - enx) >= 24)
 					{
 						encvx = Mathf.Min(Mathf.Max(-3.0f,
-							encvx + Mathf.Sign(myMC.GetPos().x - this.enx) / 16.0f), 3.0f);
+							encvx + Mathf.Sign(myMC.GetPos().x - enx) / 16.0f), 3.0f);
 					}
 					if (ena[2] <= 0)
 					{
@@ -1195,7 +1195,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 								break;
 							default:
 								// 横泡
-								if (Mathf.Sign(myMC.GetPos().x - this.enx) == 1.0f)
+								if (Mathf.Sign(myMC.GetPos().x - enx) == 1.0f)
 								{
 									ena[1] = 4.0f;
 								}
@@ -1213,25 +1213,25 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					ena[2]--;
 
 					// 横から狙う
-					if (Mathf.Abs(myMC.GetPos().x - this.enx) >= 24)
+					if (Mathf.Abs(myMC.GetPos().x - enx) >= 24)
 					{
 						encvx = Mathf.Min(Mathf.Max(-2.25f,
-							encvx + Mathf.Sign(myMC.GetPos().x - this.enx) / 16.0f), 2.25f);
+							encvx + Mathf.Sign(myMC.GetPos().x - enx) / 16.0f), 2.25f);
 					}
 					if (ena[2] > 61
 						&& (ena[2] - 61) % 5 == 0)
 					{
-						this.enpEB.EnemyBorn(-1, 74,
-							this.enx + Random.Range(-16, 16), this.eny + 14 + Random.Range(-8, 8),
+						enpEB.EnemyBorn(-1, 74,
+							enx + Random.Range(-16, 16), eny + 14 + Random.Range(-8, 8),
 							null, new float[] { 4.0f });
 					}
 					// 本体
 					if (ena[2] == 61)
 					{
 						soundM.sePlay(42, 0.375f * Title_ButtonCtrl.sevol);
-						this.enpEB.EnemyBorn(-1, 69,
-							this.enx, this.eny - 14,
-							this.gameObject, new float[] { -1.0f });
+						enpEB.EnemyBorn(-1, 69,
+							enx, eny - 14,
+							gameObject, new float[] { -1.0f });
 					}
 
 					if (ena[2] <= 0)
@@ -1243,10 +1243,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					ena[2]--;
 
 					// 横から狙う
-					if (Mathf.Abs(myMC.GetPos().x - this.enx) >= 24)
+					if (Mathf.Abs(myMC.GetPos().x - enx) >= 24)
 					{
 						encvx = Mathf.Min(Mathf.Max(-3.0f,
-							encvx + Mathf.Sign(myMC.GetPos().x - this.enx) / 16.0f), 3.0f);
+							encvx + Mathf.Sign(myMC.GetPos().x - enx) / 16.0f), 3.0f);
 					}
 
 					if (ena[2] == 24)
@@ -1255,7 +1255,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 						// 三つの泡
 						for (i = 0; i < 3; i++)
 						{
-							this.enpEB.EnemyBorn(-1, 65, this.enx, this.eny - 14,
+							enpEB.EnemyBorn(-1, 65, enx, eny - 14,
 								null, new float[] { 0.0f, (i - 1) * 0.75f, 24.0f });
 						}
 					}
@@ -1285,11 +1285,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					else
 					{
 						encvy += 0.125f;
-						if (this.eny > (Game_StageInit.fldh - 1.5f) * 24)
+						if (eny > (Game_StageInit.fldh - 1.5f) * 24)
 						{
 							ena[1] = 0.0f; ena[2] = Random.Range(0, 4) * 30 + 61;
-							this.eny = (Game_StageInit.fldh - 1.5f) * 24;
-							if (this.enSR.flipX)
+							eny = (Game_StageInit.fldh - 1.5f) * 24;
+							if (enSR.flipX)
 							{
 								encvx = -1.5f;
 							}
@@ -1302,10 +1302,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					}
 					break;
 			}
-			this.envx += this.encvx; this.envy += this.encvy;
-			this.eny += this.envy;
-			this.enx = Mathf.Min(Mathf.Max(24 / 2 + 24 / 3
-				/ 3 * 2, this.enx + this.envx),
+			envx += encvx; envy += encvy;
+			eny += envy;
+			enx = Mathf.Min(Mathf.Max(24 / 2 + 24 / 3
+				/ 3 * 2, enx + envx),
 				Game_StageInit.fldw * 24 - 24 / 2 - 24 / 3
 				/ 3 * 2);
 		}
