@@ -203,7 +203,7 @@ public class Demo_ButtonCtrl : MonoBehaviour
                 fldh = int.Parse(csvCB.csvDatas[0][2]);
 
                 // ステージの大きさ変更
-                charaGO[0].GetComponent<BGParent>().ChangeScr((int)fldw, (int)fldh, dt);
+                charaGO[0].GetComponent<BGParent>().ChangeScr(fldw, fldh, dt);
 
                 // ステージ配置設定
                 for (i = 0; i < fldh; i++)
@@ -267,7 +267,7 @@ public class Demo_ButtonCtrl : MonoBehaviour
                 fldh = int.Parse(csvCB.csvDatas[0][2]);
 
                 // ステージの大きさ変更
-                charaGO[0].GetComponent<BGParent>().ChangeScr((int)fldw, (int)fldh, dt);
+                charaGO[0].GetComponent<BGParent>().ChangeScr(fldw, fldh, dt);
 
                 // ステージ配置設定
                 for (i = 0; i < fldh; i++)
@@ -355,7 +355,7 @@ public class Demo_ButtonCtrl : MonoBehaviour
                     fldh = int.Parse(csvCB.csvDatas[0][2]);
 
                     // ステージの大きさ変更
-                    charaGO[0].GetComponent<BGParent>().ChangeScr((int)fldw, (int)fldh, dt);
+                    charaGO[0].GetComponent<BGParent>().ChangeScr(fldw, fldh, dt);
 
                     // ステージ配置設定
                     for (i = 0; i < fldh; i++)
@@ -461,7 +461,7 @@ public class Demo_ButtonCtrl : MonoBehaviour
                 fldh = int.Parse(csvCB.csvDatas[0][2]);
 
                 // ステージの大きさ変更
-                charaGO[0].GetComponent<BGParent>().ChangeScr((int)fldw, (int)fldh, 15);
+                charaGO[0].GetComponent<BGParent>().ChangeScr(fldw, fldh, 15);
 
                 // ステージ配置設定
                 for (i = 0; i < fldh; i++)
