@@ -814,7 +814,7 @@ public class Demo_ButtonCtrl : MonoBehaviour
                             walkc++;
                             if (60 <= walkc && walkc <= 180)
                             {
-                                soundM.bgmVolC((float)((120 - walkc + 60) / 120.0f * 0.25f * Title_ButtonCtrl.bgmvol));
+                                soundM.bgmVolC((120 - walkc + 60) / 120.0f * 0.25f * Title_ButtonCtrl.bgmvol);
                             }
                             if (walkc == 60)
                             {
