@@ -518,10 +518,10 @@ public class Game_MyCtrl : MonoBehaviour
                 myjoin = false;
                 myice = false; /* floorの方が処理がちゃう */
 
-                Vector2 hogevec = mylift.GetComponent<Game_EnemyCtrl>().GetVec();
+                Vector2 liftvec = mylift.GetComponent<Game_EnemyCtrl>().GetVec();
 
-                myvx += hogevec.x;
-                myvy += hogevec.y;
+                myvx += liftvec.x;
+                myvy += liftvec.y;
             }
 
 
