@@ -26,7 +26,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					encvx = 5.39f*ena[1]; encvy = -1.07f; break;
 			}
 			if(ena[2]>=2.0f) {
-				enp = enpEB.SearchTarget((int)ena[2]-2, base.gameObject);
+				enp = enpEB.SearchTarget((int)ena[2]-2, gameObject);
 			}
 			enSR.flipX = false; enSR.flipY = false;	//xy反転
 		}	//ent==0
@@ -737,7 +737,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					for(a=Game_StageInit.fldh; 0<a; a--) {	//タイルの一番下
 						if(Game_StageInit.fldhit[(a-1)*Game_StageInit.fldw + Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor(enx/24)), Game_StageInit.fldw-1))] == 1) break;
 					}
-					base.transform.localScale = new Vector3(base.transform.localScale.x, Mathf.Max((eny-a*24)*0.005f, 0.4f), 1);
+					transform.localScale = new Vector3(transform.localScale.x, Mathf.Max((eny-a*24)*0.005f, 0.4f), 1);
 					break;
 			}
 			enSR.sprite = Chr[0];	//チップ共通化
@@ -772,7 +772,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 	  			pos = enp.GetComponent<Game_EnemyCtrl>().GetPos();
 	  			enx = pos.x;
 	  			eny = pos.y-14;
-					base.transform.localScale = new Vector3(b*0.01f, (eny-24)*0.005f, 1);
+					transform.localScale = new Vector3(b*0.01f, (eny-24)*0.005f, 1);
 					break;
 					
 				case 0:
@@ -787,7 +787,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
   				}else{
   					b = (13-(ent-48))/6f;
   				}
-					base.transform.localScale = new Vector3(b*0.01f, base.transform.localScale.y, 1);
+					transform.localScale = new Vector3(b*0.01f, transform.localScale.y, 1);
 					break;
 			}
 		}else{	//お疲れ様
