@@ -618,7 +618,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 								continue;
 							}
 							enpEB.EnemyBorn(-1, 67, enx, eny - 4,
-								null, new float[] { (float)(i * 12 + 6), 3.5f });
+								null, new float[] { i * 12 + 6, 3.5f });
 						}
 					}
 					break;
