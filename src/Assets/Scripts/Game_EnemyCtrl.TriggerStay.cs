@@ -51,9 +51,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                 
                 if (enhitt[0] == 1) {                       // 触ると攻撃の場合
                     if (col.gameObject.tag == "1P" || col.gameObject.tag == "2P") {  // プレイヤーの場合
-                        Game_MyCtrl liftMC = col.gameObject.GetComponent< Game_MyCtrl > ();
+                        Game_MyCtrl clMC = col.gameObject.GetComponent< Game_MyCtrl > ();
 
-                        if (liftMC.GetDie() == 0) {     // プレイヤーが死亡じゃない場合
+                        if (clMC.GetDie() == 0) {     // プレイヤーが死亡じゃない場合
 
                             if (enn == 37) {                // 宝出現の場合
                                 if (ent >= 10) {                // 死亡後のタイマーが一定の場合
@@ -70,20 +70,20 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                                             break;
                                         case 2:                 // 宝の種3
                                             soundM.sePlay(24, 0.375f * Title_ButtonCtrl.sevol);
-                                            Game_WarpJudge.mylife[liftMC.GetID()] = 
-                                                Mathf.Min(Game_WarpJudge.mylife[liftMC.GetID()] + 1, 10);           // プレイヤーのライフ回復
-                                            bgWJ.DrawGuage(liftMC.GetID());                                         // ゲージ描画
+                                            Game_WarpJudge.mylife[clMC.GetID()] = 
+                                                Mathf.Min(Game_WarpJudge.mylife[clMC.GetID()] + 1, 10);           // プレイヤーのライフ回復
+                                            bgWJ.DrawGuage(clMC.GetID());                                         // ゲージ描画
                                             break;
                                         case 3:                 // 宝の種4
                                             soundM.sePlay(24, 0.375f * Title_ButtonCtrl.sevol);
-                                            Game_WarpJudge.mylife[liftMC.GetID()] = 10;                             // プレイヤーのライフ全回復
-                                            bgWJ.DrawGuage(liftMC.GetID());                                         // ゲージ描画
+                                            Game_WarpJudge.mylife[clMC.GetID()] = 10;                             // プレイヤーのライフ全回復
+                                            bgWJ.DrawGuage(clMC.GetID());                                         // ゲージ描画
                                             break;
                                         case 4:                 // 宝の種5
                                             soundM.sePlay(24, 0.375f * Title_ButtonCtrl.sevol);
-                                            Game_WarpJudge.mylevel[liftMC.GetID()] =
-                                                Mathf.Min(Game_WarpJudge.mylevel[liftMC.GetID()] + 1, 2);           // プレイヤーの段階回復
-                                            bgWJ.DrawLevel(liftMC.GetID());                                         // ゲージ描画
+                                            Game_WarpJudge.mylevel[clMC.GetID()] =
+                                                Mathf.Min(Game_WarpJudge.mylevel[clMC.GetID()] + 1, 2);           // プレイヤーの段階回復
+                                            bgWJ.DrawLevel(clMC.GetID());                                         // ゲージ描画
                                             break;
                                         case 5:                 // 宝の種6
                                             soundM.sePlay(24, 0.375f * Title_ButtonCtrl.sevol);
@@ -98,23 +98,23 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                                     return;
                                 }
                             } else if (enn == 38) {                         // 宝出現ボタンの場合
-                                if (liftMC.GetID() == 0 && liftMC.GetJump() == 0 && ena[1] == 0 && liftMC.GetBtnHojoDoor() > 0) {  // プレイヤー1が地面の場合でボタンが光ってない場合
+                                if (clMC.GetID() == 0 && clMC.GetJump() == 0 && ena[1] == 0 && clMC.GetBtnHojoDoor() > 0) {  // プレイヤー1が地面の場合でボタンが光ってない場合
                                     soundM.sePlay(30, 0.375f * Title_ButtonCtrl.sevol);     // 鍵解除ドア音
                                     ena[1] = 2;
                                     ena[2] = 30;                // 光る時間
                                 }
                             } else if (enn == 39) {                         // 中継地点の場合
-                                if (liftMC.GetID() == 0) {                      // プレイヤー1の場合
+                                if (clMC.GetID() == 0) {                      // プレイヤー1の場合
                                     soundM.sePlay(25, 0.375f * Title_ButtonCtrl.sevol);
                                     Game_WarpJudge.checkps = Game_WarpJudge.stage;      // 中継地点記録
-                                    bgWJ.DrawGuage(liftMC.GetID());
+                                    bgWJ.DrawGuage(clMC.GetID());
                                     Destroy(this.gameObject);                           // 出現オブジェクト死亡
                                     return;
                                 }
                             } else if (enn == 40) {                         // 再現ポイントの場合
-                                if (liftMC.GetID() == 0 && ena[1] == 0) {                                 // プレイヤー1の場合でまだ使用してない場合
+                                if (clMC.GetID() == 0 && ena[1] == 0) {                                 // プレイヤー1の場合でまだ使用してない場合
                                     soundM.sePlay(50, 0.375f * Title_ButtonCtrl.sevol);
-                                    ena[1] = Game_WarpJudge.mychara[liftMC.GetID()] + 1;    // 位置記録
+                                    ena[1] = Game_WarpJudge.mychara[clMC.GetID()] + 1;    // 位置記録
                                     ena[2] = 30;
 
                                     for (id = 0; id < 6; id ++) {
@@ -126,17 +126,17 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                                 if (endie == false) {               // 敵が生きている場合
 
                                     // 行商人の荷台に乗っている場合は
-                                    if (enhitt[1] != 0 && liftMC.GetRide() != null && liftMC.GetRide().GetComponent< Game_EnemyCtrl >().GetNum() == 33
-                                        && ((liftMC.GetHoko() == 1 && liftMC.GetPos().x + liftMC.GetColP(0) < enx + px && liftMC.GetVec().x > envx) || (liftMC.GetHoko() == -1 && liftMC.GetPos().x + liftMC.GetColP(0) > enx + px && liftMC.GetVec().x < envx))) { // 触ってダメージの侍女ホッブルが親で、プレイヤーがホッブルと正面かつ加速状態の場合
-                                        if (enmuta[liftMC.GetAttackID()] <= 0) {                         // ホッブルと攻撃無敵時間が0の場合
-                                            dam[0] = Game_WarpJudge.mychara[liftMC.GetID()];
-                                            if (liftMC.GetVec().x == 0) {
-                                                dam[1] = (int)Mathf.Sign(enx - liftMC.GetPos().x);    // 敵の方向
+                                    if (enhitt[1] != 0 && clMC.GetRide() != null && clMC.GetRide().GetComponent< Game_EnemyCtrl >().GetNum() == 33
+                                        && ((clMC.GetHoko() == 1 && clMC.GetPos().x + clMC.GetColP(0) < enx + px && clMC.GetVec().x > envx) || (clMC.GetHoko() == -1 && clMC.GetPos().x + clMC.GetColP(0) > enx + px && clMC.GetVec().x < envx))) { // 触ってダメージの侍女ホッブルが親で、プレイヤーがホッブルと正面かつ加速状態の場合
+                                        if (enmuta[clMC.GetAttackID()] <= 0) {                         // ホッブルと攻撃無敵時間が0の場合
+                                            dam[0] = Game_WarpJudge.mychara[clMC.GetID()];
+                                            if (clMC.GetVec().x == 0) {
+                                                dam[1] = (int)Mathf.Sign(enx - clMC.GetPos().x);    // 敵の方向
                                             } else {
-                                                dam[1] = (int)Mathf.Sign(liftMC.GetVec().x);          // プレイヤーの方向
+                                                dam[1] = (int)Mathf.Sign(clMC.GetVec().x);          // プレイヤーの方向
                                             }
-                                            enpEB.EnemyBorn(-1, 74, (liftMC.GetPos().x + liftMC.GetColP(0) + enx + px) / 2, (liftMC.GetPos().y + liftMC.GetColP(1) + eny + py) / 2, null, new float[] { dam[0] }); // 親指攻撃記録
-                                            enmuta[liftMC.GetAttackID()] = 48;                               // ホッブルと攻撃無敵時間48α
+                                            enpEB.EnemyBorn(-1, 74, (clMC.GetPos().x + clMC.GetColP(0) + enx + px) / 2, (clMC.GetPos().y + clMC.GetColP(1) + eny + py) / 2, null, new float[] { dam[0] }); // 親指攻撃記録
+                                            enmuta[clMC.GetAttackID()] = 48;                               // ホッブルと攻撃無敵時間48α
 
                                             if (enhitt[1] == 2 || eng == true) {                // 親指攻撃への反応が無効もしくは攻撃無敵が真の場合
                                                 if (enmutd <= 0 && enmutg <= 0) {           // 攻撃無敵がOFFの場合
@@ -144,20 +144,20 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                                                 }
                                             } else {                                            // 無敵でない場合はダメージ
                                                 if (endie == false && enmutd <= 0 && enmutg <= 0) {            // 死亡判定がOFFかつ攻撃無敵OFFの場合
-                                                    DamageEnemy(liftMC.GetRide().GetComponent< Game_EnemyCtrl >(), Game_WarpJudge.mychara[liftMC.GetID()], liftMC.GetHoko(), false, 8);    // 敵にダメージ与え
+                                                    DamageEnemy(clMC.GetRide().GetComponent< Game_EnemyCtrl >(), Game_WarpJudge.mychara[clMC.GetID()], clMC.GetHoko(), false, 8);    // 敵にダメージ与え
                                                 }
                                             }
                                         }
-                                    } else if (enhitt[1] != 0 && liftMC.GetRide() != null && liftMC.GetRide().GetComponent< Game_EnemyCtrl >().GetNum() == 34 && liftMC.GetJump() == 1 && liftMC.GetVec().y < envy) {     // 跳ねダメージがある侍女ふくみみが親である場合
-                                        if (enmuta[liftMC.GetAttackID()] <= 0) {                         // 愛護の王と攻撃無敵時間が0の場合
-                                            dam[0] = Game_WarpJudge.mychara[liftMC.GetID()];
-                                            if (liftMC.GetVec().x == 0) {
-                                                dam[1] = (int)Mathf.Sign(enx - liftMC.GetPos().x);    // 敵の方向
+                                    } else if (enhitt[1] != 0 && clMC.GetRide() != null && clMC.GetRide().GetComponent< Game_EnemyCtrl >().GetNum() == 34 && clMC.GetJump() == 1 && clMC.GetVec().y < envy) {     // 跳ねダメージがある侍女ふくみみが親である場合
+                                        if (enmuta[clMC.GetAttackID()] <= 0) {                         // 愛護の王と攻撃無敵時間が0の場合
+                                            dam[0] = Game_WarpJudge.mychara[clMC.GetID()];
+                                            if (clMC.GetVec().x == 0) {
+                                                dam[1] = (int)Mathf.Sign(enx - clMC.GetPos().x);    // 敵の方向
                                             } else {
-                                                dam[1] = (int)Mathf.Sign(liftMC.GetVec().x);          // プレイヤーの方向
+                                                dam[1] = (int)Mathf.Sign(clMC.GetVec().x);          // プレイヤーの方向
                                             }
-                                            enpEB.EnemyBorn(-1, 74, (liftMC.GetPos().x + liftMC.GetColP(0) + enx + px) / 2, (liftMC.GetPos().y + liftMC.GetColP(1) + eny + py) / 2, null, new float[] {dam[0]});  // 親指攻撃記録
-                                            enmuta[liftMC.GetAttackID()] = 48;                               // 愛護の王と攻撃無敵時間48α
+                                            enpEB.EnemyBorn(-1, 74, (clMC.GetPos().x + clMC.GetColP(0) + enx + px) / 2, (clMC.GetPos().y + clMC.GetColP(1) + eny + py) / 2, null, new float[] {dam[0]});  // 親指攻撃記録
+                                            enmuta[clMC.GetAttackID()] = 48;                               // 愛護の王と攻撃無敵時間48α
 
                                             if (enhitt[1] == 2 || eng == true) {                // 踏みつけ攻撃反応が無効もしくは攻撃無敵が真の場合
                                                 if (enmutd <= 0 && enmutg <= 0) {           // 攻撃無敵がOFFの場合
@@ -165,48 +165,48 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                                                 }
                                             } else {                                            // 無敵でない場合はダメージ
                                                 if (endie == false && enmutd <= 0 && enmutg <= 0) {         // 死亡判定がOFFかつ攻撃無敵OFFの場合
-                                                    DamageEnemy(liftMC.GetRide().GetComponent< Game_EnemyCtrl >(), Game_WarpJudge.mychara[liftMC.GetID()], liftMC.GetHoko(), false, 8);    // 敵にダメージ与え
+                                                    DamageEnemy(clMC.GetRide().GetComponent< Game_EnemyCtrl >(), Game_WarpJudge.mychara[clMC.GetID()], clMC.GetHoko(), false, 8);    // 敵にダメージ与え
                                                 }
                                             }
                                         }
 
                                         // ジャンプと音
-                                        if (Game_WarpJudge.mychara[liftMC.GetID()] == 2) {
+                                        if (Game_WarpJudge.mychara[clMC.GetID()] == 2) {
                                             soundM.sePlay(11, 0.375f * Title_ButtonCtrl.sevol);
                                             soundM.sePlay(10, 0.375f * Title_ButtonCtrl.sevol);
                                         } else {
                                             soundM.sePlay(9, 0.375f * Title_ButtonCtrl.sevol);
                                             soundM.sePlay(7, 0.375f * Title_ButtonCtrl.sevol);
                                         }
-                                        liftMC.SetCVec(new Vector2(liftMC.GetCVec().x, 8.0625f));
-                                        liftMC.SetVec(liftMC.GetCVec());
-                                        liftMC.SetJump(1);
-                                        liftMC.SetLift(null);
+                                        clMC.SetCVec(new Vector2(clMC.GetCVec().x, 8.0625f));
+                                        clMC.SetVec(clMC.GetCVec());
+                                        clMC.SetJump(1);
+                                        clMC.SetLift(null);
                                     } else {                                    // 上記以外
                                         // ダメージを与える
-                                        if (liftMC.GetMuteki() <= 0) {                   // 無敵じゃない場合
-                                            if (Game_WarpJudge.mychara[liftMC.GetID()] != 2 || Game_WarpJudge.mylevel[liftMC.GetID()] != 1 || liftMC.GetAttackNum() != 3) {  // 判定タイプ３ではない場合
+                                        if (clMC.GetMuteki() <= 0) {                   // 無敵じゃない場合
+                                            if (Game_WarpJudge.mychara[clMC.GetID()] != 2 || Game_WarpJudge.mylevel[clMC.GetID()] != 1 || clMC.GetAttackNum() != 3) {  // 判定タイプ３ではない場合
                                                 soundM.sePlay(21, 0.375f * Title_ButtonCtrl.sevol);
                                                 if (Game_WarpJudge.coat <= 0) {
-                                                    Game_WarpJudge.mylevel[liftMC.GetID()] = Mathf.Max(Game_WarpJudge.mylevel[liftMC.GetID()] - 1, 0);        // プレイヤーの段階減小
-                                                    bgWJ.DrawLevel(liftMC.GetID());                                                                            // ゲージ描画
+                                                    Game_WarpJudge.mylevel[clMC.GetID()] = Mathf.Max(Game_WarpJudge.mylevel[clMC.GetID()] - 1, 0);        // プレイヤーの段階減小
+                                                    bgWJ.DrawLevel(clMC.GetID());                                                                            // ゲージ描画
                                                 }
 
                                                 if (enn == 29 || (enn == 69 && ena[1] == 0)) {      // ピンク兵士の場合
-                                                    Game_WarpJudge.mylife[liftMC.GetID()] = 0;      // ライフ0
-                                                    bgWJ.DrawGuage(liftMC.GetID());                                                    // ゲージ描画
+                                                    Game_WarpJudge.mylife[clMC.GetID()] = 0;      // ライフ0
+                                                    bgWJ.DrawGuage(clMC.GetID());                                                    // ゲージ描画
                                                 } else if (Game_WarpJudge.coat > 0) {
                                                     Game_WarpJudge.coat--;
                                                 } else {                                            // 一般の場合
-                                                    Game_WarpJudge.mylife[liftMC.GetID()]--;        // プレイヤーのライフ減小
-                                                    bgWJ.DrawGuage(liftMC.GetID());                                                    // ゲージ描画
+                                                    Game_WarpJudge.mylife[clMC.GetID()]--;        // プレイヤーのライフ減小
+                                                    bgWJ.DrawGuage(clMC.GetID());                                                    // ゲージ描画
                                                 }
 
-                                                liftMC.SetAttackNum(0);                             // プレイヤー攻撃リセット
-                                                liftMC.SetAttackTime(0);
-                                                if (Game_WarpJudge.mylife[liftMC.GetID()] > 0) {                // まだ生きてる場合
-                                                    liftMC.SetDamage(10);                               // ダメージ表情
-                                                    liftMC.SetMuteki(2*50 + 34);                        // 無敵時間
+                                                clMC.SetAttackNum(0);                             // プレイヤー攻撃リセット
+                                                clMC.SetAttackTime(0);
+                                                if (Game_WarpJudge.mylife[clMC.GetID()] > 0) {                // まだ生きてる場合
+                                                    clMC.SetDamage(10);                               // ダメージ表情
+                                                    clMC.SetMuteki(2*50 + 34);                        // 無敵時間
                                                 } else if (Game_WarpJudge.tea > 0) {
                                                     soundM.sePlay(24, 0.375f * Title_ButtonCtrl.sevol);
                                                     Game_WarpJudge.mylife[0] = 
@@ -218,13 +218,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                                                         bgWJ.DrawGuage(1);                                         // ゲージ描画
                                                     }
                                                     Game_WarpJudge.tea = 0;
-                                                    liftMC.SetDamage(10);                               // ダメージ表情
-                                                    liftMC.SetMuteki(2 * 50 + 34);                        // 無敵時間
+                                                    clMC.SetDamage(10);                               // ダメージ表情
+                                                    clMC.SetMuteki(2 * 50 + 34);                        // 無敵時間
                                                 } else {                                            // 死亡の場合
                                                     soundM.sePlay(22, 0.375f * Title_ButtonCtrl.sevol);
-                                                    liftMC.SetDie(1);                               // プレイヤーの死亡ON
-                                                    liftMC.SetCVec(new Vector2(0, liftMC.GetPos().y)); // 後方転倒
-                                                    liftMC.SetLift(null);                           // リフトから降りる
+                                                    clMC.SetDie(1);                               // プレイヤーの死亡ON
+                                                    clMC.SetCVec(new Vector2(0, clMC.GetPos().y)); // 後方転倒
+                                                    clMC.SetLift(null);                           // リフトから降りる
                                                 }
                                             }
                                         }
