@@ -913,38 +913,38 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			{
 				case 8:
 				case 14:
-				enx=ena[1]+Mathf.Cos(((float)0.0f/12)*Mathf.PI)*72;
-				eny=ena[2]+Mathf.Sin(((float)0.0f/12)*Mathf.PI)*72;
+				enx=ena[1]+Mathf.Cos((0.0f/12)*Mathf.PI)*72;
+				eny=ena[2]+Mathf.Sin((0.0f/12)*Mathf.PI)*72;
 				break;
 
 				case 9:
 				case 19:
-				enx=ena[1]+Mathf.Cos(((float)6f/12)*Mathf.PI)*72;
-				eny=ena[2]+Mathf.Sin(((float)6f/12)*Mathf.PI)*72;
+				enx=ena[1]+Mathf.Cos((6f/12)*Mathf.PI)*72;
+				eny=ena[2]+Mathf.Sin((6f/12)*Mathf.PI)*72;
 				break;
 
 				case 10:
 				case 18:
-				enx=ena[1]+Mathf.Cos(((float)8f/12)*Mathf.PI)*72;
-				eny=ena[2]+Mathf.Sin(((float)8f/12)*Mathf.PI)*72;
+				enx=ena[1]+Mathf.Cos((8f/12)*Mathf.PI)*72;
+				eny=ena[2]+Mathf.Sin((8f/12)*Mathf.PI)*72;
 				break;
 
 				case 11:
 				case 17:
-				enx=ena[1]+Mathf.Cos(((float)12f/12)*Mathf.PI)*72;
-				eny=ena[2]+Mathf.Sin(((float)12f/12)*Mathf.PI)*72;
+				enx=ena[1]+Mathf.Cos((12f/12)*Mathf.PI)*72;
+				eny=ena[2]+Mathf.Sin((12f/12)*Mathf.PI)*72;
 				break;
 
 				case 12:
 				case 16:
-				enx=ena[1]+Mathf.Cos(((float)16f/12)*Mathf.PI)*72;
-				eny=ena[2]+Mathf.Sin(((float)16f/12)*Mathf.PI)*72;
+				enx=ena[1]+Mathf.Cos((16f/12)*Mathf.PI)*72;
+				eny=ena[2]+Mathf.Sin((16f/12)*Mathf.PI)*72;
 				break;
 
 				case 13:
 				case 15:
-				enx=ena[1]+Mathf.Cos(((float)18f/12)*Mathf.PI)*72;
-				eny=ena[2]+Mathf.Sin(((float)18f/12)*Mathf.PI)*72;
+				enx=ena[1]+Mathf.Cos((18f/12)*Mathf.PI)*72;
+				eny=ena[2]+Mathf.Sin((18f/12)*Mathf.PI)*72;
 				break;
 
 			}
@@ -1072,43 +1072,43 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		//8~13...反時計回り
 		//14~19...時計回り
 			case 8:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(ran+0)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(ran+0)*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((ran+0)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((ran+0)*Mathf.Deg2Rad)*72);
 			break;
 			case 9:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(ran+90)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(ran+90)*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((ran+90)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((ran+90)*Mathf.Deg2Rad)*72);
 			break;
 			
 			case 10:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(ran+120)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(ran+120)*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((ran+120)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((ran+120)*Mathf.Deg2Rad)*72);
 			break;
 			case 11:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(ran+180)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(ran+180)*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((ran+180)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((ran+180)*Mathf.Deg2Rad)*72);
 			break;
 			case 12:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(ran+240)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(ran+240)*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((ran+240)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((ran+240)*Mathf.Deg2Rad)*72);
 			break;
 			case 13:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(ran+270)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(ran+270)*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((ran+270)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((ran+270)*Mathf.Deg2Rad)*72);
 			break;
 			
 			case 14:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(-ran)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(-ran)*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((-ran)*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((-ran)*Mathf.Deg2Rad)*72);
 			break;
 			case 15:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(-(ran+90))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(-(ran+90))*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((-(ran+90))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((-(ran+90))*Mathf.Deg2Rad)*72);
 			break;
 			
 			case 16:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(-(ran+120))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(-(ran+120))*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((-(ran+120))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((-(ran+120))*Mathf.Deg2Rad)*72);
 			break;
 			case 17:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(-(ran+180))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(-(ran+180))*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((-(ran+180))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((-(ran+180))*Mathf.Deg2Rad)*72);
 			break;
 			case 18:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(-(ran+240))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(-(ran+240))*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((-(ran+240))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((-(ran+240))*Mathf.Deg2Rad)*72);
 			break;
 			case 19:
-			pera=new Vector2(ena[1]+Mathf.Cos((float)(-(ran+270))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((float)(-(ran+270))*Mathf.Deg2Rad)*72);
+			pera=new Vector2(ena[1]+Mathf.Cos((-(ran+270))*Mathf.Deg2Rad)*72,ena[2]+Mathf.Sin((-(ran+270))*Mathf.Deg2Rad)*72);
 			break;
 			
 		//20~23スクロール
