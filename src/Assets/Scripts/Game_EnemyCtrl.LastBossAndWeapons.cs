@@ -134,7 +134,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					case 1: switch(mylevel) { case 0: case 2: anic = 12; break;  case 1: anic = 16; break; }  break;
 					case 2: switch(mylevel) { case 0: case 2: anic = 22; break;  case 1: anic = 26; break; }  break;
 					case 3: switch(mylevel) { case 0: anic = 32; break;  case 1: anic = 36; break;
-						 case 2: if(ent % 9 == 0) { soundM.sePlay(17, 0.375f * Title_ButtonCtrl.sevol); }  anic = (int)(ent / 3) % 3 + 44; break;
+						 case 2: if(ent % 9 == 0) { soundM.sePlay(17, 0.375f * Title_ButtonCtrl.sevol); }  anic = (ent / 3) % 3 + 44; break;
 					}  break;
 				}
 			}
