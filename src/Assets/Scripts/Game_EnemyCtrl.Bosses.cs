@@ -120,7 +120,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				if (ena[2] == 44.0f)
 				{
 					soundM.sePlay (40, 0.375f * Title_ButtonCtrl.sevol);
-					j = Mathf.RoundToInt (Mathf.Atan2 (myMC.GetPos ().y - eny - 4.0f, myMC.GetPos ().x - enx + 10.0f * Mathf.Sign (myMC.GetPos ().x - enx)) / 3.1415927f * 24.0f);
+					j = Mathf.RoundToInt (Mathf.Atan2 (myMC.GetPos ().y - eny - 4.0f, myMC.GetPos ().x - enx + 10.0f * Mathf.Sign (myMC.GetPos ().x - enx)) / Mathf.PI * 24.0f);
 					if (j < 0) j += 48;
 					for (i = 0; i < 6; i++) enpEB.EnemyBorn (-1, 70, enx + 10.0f * Mathf.Sign (myMC.GetPos ().x - enx), eny - 4.0f, null, new float[] {0.0f, j, i * 0.75f + 1.0f});
 				}
@@ -503,7 +503,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				if (ena[2] % 90.0f == 49.0f)
 				{
 					soundM.sePlay (28, 0.375f * Title_ButtonCtrl.sevol);
-					k = Mathf.RoundToInt (Mathf.Atan2 (myMC.GetPos ().y - eny - 6.0f, myMC.GetPos ().x - enx) / 3.1415927f * 24.0f);
+					k = Mathf.RoundToInt (Mathf.Atan2 (myMC.GetPos ().y - eny - 6.0f, myMC.GetPos ().x - enx) / Mathf.PI * 24.0f);
 					if (k < 0) k += 48;
 					enpEB.EnemyBorn (-1, 63, enx, eny - 6.0f, null, new float[] {2.0f, k, 3.0f});
 				}
@@ -519,7 +519,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				if (ena[2] % 90.0f == 49.0f || ena[2] % 90.0f == 41.0f || ena[2] % 90.0f == 33.0f)
 				{
 					soundM.sePlay (28, 0.375f * Title_ButtonCtrl.sevol);
-					k = Mathf.RoundToInt (Mathf.Atan2 (myMC.GetPos ().y - eny - 6.0f, myMC.GetPos ().x - enx) / 3.1415927f * 24.0f);
+					k = Mathf.RoundToInt (Mathf.Atan2 (myMC.GetPos ().y - eny - 6.0f, myMC.GetPos ().x - enx) / Mathf.PI * 24.0f);
 					if (k < 0) k += 48;
 					enpEB.EnemyBorn (-1, 63, enx, eny - 6.0f, null, new float[] {0.0f, k, 3.0f});
 				}
@@ -535,7 +535,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				if (ena[2] % 90.0f == 49.0f)
 				{
 					soundM.sePlay (28, 0.375f * Title_ButtonCtrl.sevol);
-					k = Mathf.RoundToInt (Mathf.Atan2 (myMC.GetPos ().y - eny - 6.0f, myMC.GetPos ().x - enx) / 3.1415927f * 24.0f);
+					k = Mathf.RoundToInt (Mathf.Atan2 (myMC.GetPos ().y - eny - 6.0f, myMC.GetPos ().x - enx) / Mathf.PI * 24.0f);
 					if (k < 0) k += 48;
 					enpEB.EnemyBorn (-1, 63, enx, eny - 6.0f, null, new float[] {0.0f, k, 3.0f});
 					enpEB.EnemyBorn (-1, 63, enx, eny - 6.0f, null, new float[] {0.0f, (k + 3) % 48, 3.0f});
