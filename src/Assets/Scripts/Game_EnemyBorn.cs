@@ -229,7 +229,7 @@ public class Game_EnemyBorn : MonoBehaviour {
 
 	// ====================================================
 	void Start() {
-		soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>() as SoundManager;
+		soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
 	}
 
 	// ====================================================
@@ -240,7 +240,7 @@ public class Game_EnemyBorn : MonoBehaviour {
 			// -----------------------------------
 			if(Game_WarpJudge.gamef == 1) {
 				// 自機情報取得
-				if(myMC == null) {  myMC = GameObject.Find("My_1P(Clone)").GetComponent<Game_MyCtrl>() as Game_MyCtrl;  }
+				if(myMC == null) {  myMC = GameObject.Find("My_1P(Clone)").GetComponent<Game_MyCtrl>();  }
 				switch(Game_StageInit.rainn) {
 					case  1:
 						// 雪が降る rainn:1
@@ -290,7 +290,7 @@ public class Game_EnemyBorn : MonoBehaviour {
 	public GameObject EnemyBorn(int id, int num, float x, float y, GameObject parent, params float[] settei) {
 		// ----------------------------------------------------
 		// 敵キャラ生成
-		GameObject enemy = Instantiate(Resources.Load("Prefabs/Enemy") as GameObject) as GameObject;
+		GameObject enemy = Instantiate(Resources.Load("Prefabs/Enemy") as GameObject);
 		enemy.transform.parent = this.transform;
 		enemy.GetComponent<Game_EnemyCtrl>().EBorn(id, num, x, y, parent, settei);
 		return enemy;
