@@ -306,7 +306,7 @@ public class Game_EnemyBorn : MonoBehaviour {
 	}
 
 	// ====================================================
-	public GameObject SearchTarget(int dist, GameObject start_g) {
+	public GameObject SearchTarget(int rank, GameObject start_g) {
 		// ----------------------------------------------------
 		// 一番近い敵を探索する
 		int i;
@@ -334,7 +334,7 @@ public class Game_EnemyBorn : MonoBehaviour {
 				}
 			}
 		}
-		return enemy_a[dist];
+		return enemy_a[rank];
 	}
 
 	// ====================================================
