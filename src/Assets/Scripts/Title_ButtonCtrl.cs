@@ -128,15 +128,15 @@ public class Title_ButtonCtrl : MonoBehaviour
 
         //Map init
         csvCB.CSVRead("Stages/title");
-        int iy = int.Parse(csvCB.csvDatas[0][1]);
-        int it = int.Parse(csvCB.csvDatas[0][2]);
+        int fldw = int.Parse(csvCB.csvDatas[0][1]);
+        int fldh = int.Parse(csvCB.csvDatas[0][2]);
 
-        mainBGP.ChangeScr(iy, it, 0);
+        mainBGP.ChangeScr(fldw, fldh, 0);
 
-        for(i = 0; i < it; i++){
-            for(int ix = 0; ix < iy; ix++){
+        for(i = 0; i < fldh; i++){
+            for(int ix = 0; ix < fldw; ix++){
                 mainBGP.SetChip(ix, i, 
-                    int.Parse(csvCB.csvDatas[it - 1 - i + 1][ix * 3]) * 60 + int.Parse(csvCB.csvDatas[it - 1 - i + 1][ix * 3 + 2]) * 12 + int.Parse(csvCB.csvDatas[it - 1 - i + 1][ix * 3 + 1]), 
+                    int.Parse(csvCB.csvDatas[fldh - 1 - i + 1][ix * 3]) * 60 + int.Parse(csvCB.csvDatas[fldh - 1 - i + 1][ix * 3 + 2]) * 12 + int.Parse(csvCB.csvDatas[fldh - 1 - i + 1][ix * 3 + 1]), 
                     1, 1, 1);
             }
         }
