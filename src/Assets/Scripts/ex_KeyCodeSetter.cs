@@ -180,7 +180,7 @@ public class KeyCodeSetter : MonoBehaviour {
 	//キー名→キーコード
 	public KeyCode KStrToKey(string str){
 		int i;
-		KeyCode key=(KeyCode)0;
+		KeyCode key=KeyCode.None;
 		for(i=0;i<b_keys.Length;i++){
 			if(b_keys[i]==str){
 				key=b_keyc[i];
@@ -299,7 +299,7 @@ public class KeyCodeSetter : MonoBehaviour {
 	//キー名→キーコード
 	public KeyCode PStrToKey(string str){
 		int i;
-		KeyCode key=(KeyCode)0;
+		KeyCode key=KeyCode.None;
 		for(i=0;i<b_pads.Length;i++){
 			if(b_pads[i]==str){
 				key=b_padc[i];
