@@ -37,9 +37,7 @@ public class TitleSel_EnemyCtrl : MonoBehaviour
         if(anit >= 12){
             anit -= 12;
         }
-        Sprite viS;
-        viS = Chr[anit / 3];
-        this.GetComponent<SpriteRenderer>().sprite = viS;
+        this.GetComponent<SpriteRenderer>().sprite = Chr[anit / 3];
 
         envy += 0.125f * enyh;
         if(envy >= 1){
