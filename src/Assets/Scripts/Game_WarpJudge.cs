@@ -490,7 +490,7 @@ public class Game_WarpJudge : MonoBehaviour {
 			if(bossob != null) {
 				bolifeSR[0].size = new Vector2(
 				Mathf.Ceil( Mathf.Min( Mathf.Max( 0, (float)bossob.GetComponent<Game_EnemyCtrl>().GetLife())
-				,(float)bosslifem)/((float)bosslifem/(float)bosslifegl) ) *5, 16);
+				,bosslifem)/((float)bosslifem/bosslifegl) ) *5, 16);
 			}
 			else {
 				bolifeSR[0].size = new Vector2(0, 16);
@@ -508,7 +508,7 @@ public class Game_WarpJudge : MonoBehaviour {
 	//ポイントゲージを再描画
 	public void DrawPoint() {
 		for(int i=0; i<5; i++)
-		pointSR[i].sprite = stChr[ Mathf.FloorToInt((float)point / Mathf.Pow(10.0f,(float)i))%10 +24];
+		pointSR[i].sprite = stChr[ Mathf.FloorToInt(point / Mathf.Pow(10.0f,i))%10 +24];
 	}
 
 	//装備品表示
