@@ -307,13 +307,13 @@ public class Game_WarpJudge : MonoBehaviour {
 
 			if(clearc <= 0 && !FadeChange.isFadeOut) {
 
-				int bb;
-				if(clearrf) bb = stage+75;
-				else bb = stage;
+				int goaln;
+				if(clearrf) goaln = stage+75;
+				else goaln = stage;
 
 				//ゴール済み判定フラグ
-				bool b1 = goalf[bb];
-				goalf[bb] = true;
+				bool oldgoalf = goalf[goaln];
+				goalf[goaln] = true;
 
 				//変数リセット
 				checkps = -1;
@@ -323,68 +323,68 @@ public class Game_WarpJudge : MonoBehaviour {
 				soundM.bgmStop();
 
 				//マップ開放処理
-				if(b1) {//２周目での着地ではゾーン開放をさせない
-					if(bb == 49) {
+				if(oldgoalf) {//２周目での着地ではゾーン開放をさせない
+					if(goaln == 49) {
 						if(!enddemof[21] || Game_GetButton.btn[0,0,8])	SceneManager.LoadScene("demo_5");
 						else	SceneManager.LoadScene("staff_1");
 					}
 					else Application.LoadLevel("map");
 				}
-				else if (bb == 5) {	//森
+				else if (goaln == 5) {	//森
 					Map_ButtonCtrl.zone = 1;
 					Map_ButtonCtrl.course = Shop0_ButtonCtrl.b_wpc[1];
 					Map_ButtonCtrl.openzf[1] = true;
 					if(!enddemof[1])	SceneManager.LoadScene("demo_0");
 				}
-				else if (bb == 12 || bb == 54) {	//雪山
+				else if (goaln == 12 || goaln == 54) {	//雪山
 					Map_ButtonCtrl.zone = 2;
 					Map_ButtonCtrl.course = Shop0_ButtonCtrl.b_wpc[2];
 					Map_ButtonCtrl.openzf[2] = true;
 					if(!enddemof[2])	SceneManager.LoadScene("demo_0");
 				}
-				else if (bb == 20) {	//工業
+				else if (goaln == 20) {	//工業
 					Map_ButtonCtrl.zone = 3;
 					Map_ButtonCtrl.course = Shop0_ButtonCtrl.b_wpc[3];
 					Map_ButtonCtrl.openzf[3] = true;
 					if(!enddemof[3])	SceneManager.LoadScene("demo_0");
 				}
-				else if (bb == 29 || bb == 61) {	//竹林
+				else if (goaln == 29 || goaln == 61) {	//竹林
 					Map_ButtonCtrl.zone = 4;
 					Map_ButtonCtrl.course = Shop0_ButtonCtrl.b_wpc[4];
 					Map_ButtonCtrl.openzf[4] = true;
 					if(!enddemof[4])	SceneManager.LoadScene("demo_0");
 				}
-				else if (bb == 37) {	//旧市街
+				else if (goaln == 37) {	//旧市街
 					Map_ButtonCtrl.zone = 5;
 					Map_ButtonCtrl.course = Shop0_ButtonCtrl.b_wpc[5];
 					Map_ButtonCtrl.openzf[5] = true;
 					if(!enddemof[5])	SceneManager.LoadScene("demo_0");
 				}
-				else if (bb == 45) {	//港
+				else if (goaln == 45) {	//港
 					Map_ButtonCtrl.zone = 6;
 					Map_ButtonCtrl.course = Shop0_ButtonCtrl.b_wpc[6];
 					Map_ButtonCtrl.openzf[6] = true;
 					if(!enddemof[6])	SceneManager.LoadScene("demo_0");
 				}
-				else if (bb == 77) {	//迷宮
+				else if (goaln == 77) {	//迷宮
 					Map_ButtonCtrl.zone = 7;
 					Map_ButtonCtrl.course = Shop0_ButtonCtrl.b_wpc[7];
 					Map_ButtonCtrl.openzf[7] = true;
 					if(!enddemof[7])	SceneManager.LoadScene("demo_0");
 				}
-				else if (bb == 96) {	//謎の園
+				else if (goaln == 96) {	//謎の園
 					Map_ButtonCtrl.zone = 8;
 					Map_ButtonCtrl.course = Shop0_ButtonCtrl.b_wpc[8];
 					Map_ButtonCtrl.openzf[8] = true;
 					if(!enddemof[8])	SceneManager.LoadScene("demo_0");
 				}
 				else {	//迷宮や異空間,迷宮を一度エンディングを見た場合
-					if(bb == 49) {
+					if(goaln == 49) {
 						if(!enddemof[21] || Game_GetButton.btn[0,0,8])	SceneManager.LoadScene("demo_5");
 						else	SceneManager.LoadScene("staff_1");
 					}
 					else {
-						if(bb == 73 && (!enddemof[22] || Game_GetButton.btn[0,0,8]) ) {
+						if(goaln == 73 && (!enddemof[22] || Game_GetButton.btn[0,0,8]) ) {
 							stage = 74;
 							SceneManager.LoadScene("demo_2");
 						}
