@@ -34,7 +34,7 @@ public class Game_FieldScrl : MonoBehaviour {
 	public void BGScr(bool bornf){
 		int i;
 		int[] edge=new int[2];
-		int lakev=0;	//BGスクロール速度(通常:1)
+		int autosv=0;	//BGスクロール速度(通常:1)
 		int lakesv=0;	//BGスクロール速度(通常:1)
 		//自キャラcsに依存 数値入手
 		if(bornf){myMC=GameObject.Find("My_1P(Clone)").GetComponent<Game_MyCtrl>();}
@@ -44,7 +44,7 @@ public class Game_FieldScrl : MonoBehaviour {
 		//システム情報 1F当たり1回実行 (BGParent:0.01で24ピクセル分移動)
 		if(Game_WarpJudge.gamef==1 && !bornf){
 			autosc=(autosc+1)%2;
-			if(Game_StageInit.autoscr!=-1){if(autosc==0){lakev=Mathf.CeilToInt((Game_StageInit.autoscr+4)/8f);}else{lakev=Mathf.FloorToInt((Game_StageInit.autoscr+4)/8f);}}
+			if(Game_StageInit.autoscr!=-1){if(autosc==0){autosv=Mathf.CeilToInt((Game_StageInit.autoscr+4)/8f);}else{autosv=Mathf.FloorToInt((Game_StageInit.autoscr+4)/8f);}}
 			lakesc=(lakesc+1)%2;	//x方向のみ
 			if(Game_StageInit.lakescr!=-1){if(lakesc==0){lakesv=Mathf.CeilToInt((Game_StageInit.lakescr+2)/4f);}else{lakesv=Mathf.FloorToInt((Game_StageInit.lakescr+2)/4f);}}	//回避
 			windc=(windc+1)%360;
@@ -69,7 +69,7 @@ public class Game_FieldScrl : MonoBehaviour {
 				if(P[1]-scry>=ceny+1){edge[0]-=1;scry+=1;}
 				if(P[1]-scry<ceny-1){edge[0]+=1;scry-=1;}
 			}else{//BGスクロール
-				if(lakev<=0){break;}	//回数の分だけ実行
+				if(autosv<=0){break;}	//回数の分だけ実行
 				if(Game_StageInit.autoscr%4==0){if(Game_StageInit.fldh*24-10*24-1<scry){break;}edge[0]-=1;scry+=1;}else{if(scry<=0){break;}edge[0]+=1;scry-=1;}
 			}
 			//以下の条件を満たしたときに1F毎に実行:地形ブロック生成、ブロックスクロール
@@ -84,7 +84,7 @@ public class Game_FieldScrl : MonoBehaviour {
 					}//足場を生成、マップに配置
 				}
 			}
-			if(bornf==false){if(Game_StageInit.autoscr!=-1){if(Game_StageInit.autoscr%2==0){lakev-=1;}}}	//回避: 回数の分だけ実行
+			if(bornf==false){if(Game_StageInit.autoscr!=-1){if(Game_StageInit.autoscr%2==0){autosv-=1;}}}	//回避: 回数の分だけ実行
 		}
 		while(true){//------------x軸判定
 			edge[0]=0;
@@ -95,7 +95,7 @@ public class Game_FieldScrl : MonoBehaviour {
 				if(P[0]-scrx>=cenx+1){edge[0]-=1;scrx+=1;}
 				if(P[0]-scrx<cenx-1){edge[0]+=1;scrx-=1;}
 			}else{//自動BGスクロール
-				if(lakev<=0){break;}	//回数の分だけ実行
+				if(autosv<=0){break;}	//回数の分だけ実行
 				if(Game_StageInit.autoscr%4==1){if(Game_StageInit.fldw*24-17*24+3<scrx){break;}edge[0]-=1;scrx+=1;}else{if(scrx<=4){break;}edge[0]+=1;scrx-=1;}
 			}
 			//以下の条件を満たしたときに1F毎に実行:地形ブロック生成、ブロックスクロール
@@ -110,7 +110,7 @@ public class Game_FieldScrl : MonoBehaviour {
 					}//足場を生成、マップに配置
 				}
 			}
-			if(bornf==false){if(Game_StageInit.autoscr!=-1){if(Game_StageInit.autoscr%2==1){lakev-=1;}}}	//回避: 回数の分だけ実行
+			if(bornf==false){if(Game_StageInit.autoscr!=-1){if(Game_StageInit.autoscr%2==1){autosv-=1;}}}	//回避: 回数の分だけ実行
 		}
 		//追加（流し開始終了時間が違うので別判定にした) - 初期配置設定
 		if(bornf){//------------1F毎ではなく、開始１回行うだけ
